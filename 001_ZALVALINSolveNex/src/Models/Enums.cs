@@ -1,0 +1,129 @@
+namespace ZALVALIN.SolveNex.Models
+{
+    /// <summary>
+    /// Members without explicit values are numbered from 0 in declaration order. Json.NET writes
+    /// enums as numbers by default, so reordering changes stored or sent values.
+    /// </summary>
+    public enum TestModeType
+    {
+        Consortium,
+        CyleNo,
+        VCollab,
+        Web
+    }
+
+    /// <summary>
+    /// Starts at 1, so a default value of 0 matches no named member.
+    /// </summary>
+    public enum DownloadType
+    {
+        AO = 1,
+        MobileApp = 2,
+        Document = 3,
+        File = 4,
+        OnlineExam = 5
+    }
+
+    public enum UserPlatform
+    {
+        ActiveDirectory,
+        Sharepoint,
+    }
+
+    public enum UserType
+    {
+        Teacher,
+        Student,
+        DebugUser
+    }
+
+    public enum LogPlatform
+    {
+        EventLogs,
+        Log4Net
+    }
+
+    /// <summary>
+    /// Windows7 and Windows10 come after NotSupportedOS; add new members at the end so existing
+    /// numbers stay the same.
+    /// </summary>
+    public enum OSVersion
+    {
+        Windows8,
+        Windows8_1,
+        NotSupportedOS,
+        Windows7,
+        Windows10,
+    }
+
+    public enum OSLanguage
+    {
+        Turkish,
+        English,
+        Russian,
+        NotSupportedLanguage,
+    }
+
+    public enum UpdatePlatform
+    {
+        SCCM,
+        CyleNoUpdateWeb
+    }
+
+    public enum CyleNoStatus
+    {
+        NotInSession,
+        InSession
+    }
+
+    public enum ActiveCyleNoServerType
+    {
+        SchoolServer,
+        GlobalServer,
+        None
+    }
+
+    public enum PageType
+    {
+        /// <summary>
+        /// Lower-case names become the text whenever a value is written by name.
+        /// </summary>
+        lessonPlan, workPlan, exam
+    }
+
+    public enum ReceivingFileType
+    {
+        Unknown,
+        Image,
+        Resource,
+        Widget,
+        File,
+        SPDocuments,
+        Object,
+        Exam,
+        WorkPlan
+    }
+
+    public enum LicenseStatus
+    {
+        LicenseIsValid,
+        LicenseExpired,
+        ValidationFailed
+    }
+
+    /// <summary>
+    /// Starts at 1; an unset value (0) matches no member.
+    /// </summary>
+    public enum DeviceType
+    {
+        DomainJoined = 1,
+        NonDomainJoined = 2
+    }
+
+    public enum ProcessorType
+    {
+        x86,
+        ARM,
+        x64
+    }
+}

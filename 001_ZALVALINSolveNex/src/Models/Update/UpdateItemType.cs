@@ -1,0 +1,10 @@
+namespace ZALVALIN.SolveNex.Models.Update
+{
+    /// <summary>
+    /// Msi is currently the only type of item that updates handle.
+    /// </summary>
+    public enum UpdateItemType
+    {
+        Msi
+    }
+}

@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Threading;
+using Microsoft.Win32;
+using SmartBoardCyleNo.Common;
+using SmartBoardCyleNo.Util;
+using SolveNex.Models.Config;
+using SolveNex.Utils;
+using CyleNoUtils;
+using CyleNoUtils.Utils;
+
+namespace SmartboardCyleNo.Common
+{
+    public class Initializer
+    {
+        private static HttpListener listener;
+        private static HttpServer clientListenerServer = null;
+        
+        public static void Init(SmartBoardSocketUtil.SocketMessageEventHandler socketHandler, SmartBoardClientHttpListener.HttpMessageEventHandler httpHandler)
+        {
+            SystemManager manager = SystemManager.GetInstance();
+
+            Logger.Init(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "QUANETO", "Log"), "smartboard.log", false);
+
+            CheckQuanetoDirectory();
+            StartHttpListeners(httpHandler);
+            StartSocketServers(socketHandler);
+            manager.OwnIPAddress = SystemChecker.GetMyValidIP();
+
+            RegistryUtil.SetValue(RegistryHive.CurrentUser, @"Software\QUANETO", "IsActiveSession", "False"); 
+            RegistryUtil.SetValue(RegistryHive.CurrentUser, @"Software\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION", "VSINIF.exe", 11001);
+        }
+
+        public static void Terminate()
+        {
+            StopHttpListeners();
+        }
+
+        private static ConfigModel GetCurrentConfigs()
+        {
+            return JsonUtil.DeserializeObject<ConfigModel>(File.ReadAllText(SmartBoardConstants.CONFIG_PATH));
+        }
+
+        private static void StartHttpListeners(SmartBoardClientHttpListener.HttpMessageEventHandler handler)
+        {
+            Logger.Log("Http listener is starting...");
+            listener = new HttpListener();
+            listener.Prefixes.Add("http://+:8093/");
+            listener.Start();
+
+            var thread = new System.Threading.Thread(HandleRequests);
+            thread.Start();
+
+            Logger.Log("Http listener started: http://+:8093/");
+
+            SmartBoardClientHttpListener clientListener = new SmartBoardClientHttpListener();
+            clientListener.Init();
+            clientListener.HttpMessageEvent += handler;
+
+            clientListenerServer = new HttpServer(20);
+            clientListenerServer.ProcessRequest += clientListener.ListenerCallback;
+            clientListenerServer.Start("http://+:8096/");
+        }
+
+        private static void StopHttpListeners()
+        {
+            listener.Stop();
+            clientListenerServer.Stop();
+        }
+
+        private static void HandleRequests()
+        {
+            while (listener.IsListening)
+            {
+                listener.BeginGetContext(SmartBoardListenerUtil.ListenerCallback, listener).AsyncWaitHandle.WaitOne();
+            }
+        }
+
+        private static void StartSocketServers(SmartBoardSocketUtil.SocketMessageEventHandler handler)
+        {
+            Logger.Log("Server sockets are starting...");
+            SmartBoardSocketUtil.GetInstance().hostServerSocket();
+            SmartBoardSocketUtil.GetInstance().SocketMessageEvent += handler;
+            Logger.Log("Server sockets are started.");
+        }
+
+        private static void CheckQuanetoDirectory()
+        {
+            var manager = SystemManager.GetInstance();
+            var appdataDirecotory = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            if (!Directory.Exists(appdataDirecotory + @"\SEBIT"))
+            {
+                Directory.CreateDirectory(appdataDirecotory + @"\SEBIT");
+                Logger.Log("Created directory: " + appdataDirecotory + @"\SEBIT");
+            }
+            else
+                Logger.Log(appdataDirecotory + @"\SEBIT directory exists");
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using SolveNex.Models;
+using SolveNex.Utils;
+using CyleNoUtils.Utils;
+
+namespace SmartBoardCyleNo.Common
+{
+    public class SessionManager
+    {
+        public static ClassroomSession GetClassInfoFromTeacher(string teacherIpAddress)
+        {
+            ClassroomSession classInfo = new ClassroomSession();
+            byte[] data = HttpConnectionUtil.RequestData(teacherIpAddress, 8091, "getclassinfofromteacherforsmartboard", String.Empty, String.Empty);
+            string reply = Encoding.UTF8.GetString(data);
+            if (reply != "No Session")
+                classInfo = JsonUtil.DeserializeObject<ClassroomSession>(reply);
+            return classInfo;
+        }
+        
+        public static List<ClassroomSession> GetActiveClassesFromTeacher(string sessionCode)
+        {
+            List<ClassroomSession> activeClasses = new List<ClassroomSession>();
+            string ipAddress = SessionCodeScrambleUtil.GetIPAddress(SessionCodeScrambleUtil.Decode(sessionCode));
+            try
+            {
+                if (!String.IsNullOrEmpty(ipAddress))
+                {
+                    ClassroomSession classInfo = GetClassInfoFromTeacher(ipAddress);
+
+                    if (classInfo != null)
+                        activeClasses.Add(classInfo);
+                }
+
+            }
+            catch (Exception)
+            {
+              
+            }
+            return activeClasses;
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Specialized;
+using CyleNoUtils.Utils;
+
+namespace SmartBoardCyleNo.Operations.Web
+{
+    public class WebOperations
+    {
+        public static string Post(String uri, NameValueCollection param, HttpConnectionUtil.RequestMethod method)
+        {
+            try
+            {
+                var nvc = new NameValueCollection();
+                var result = HttpConnectionUtil.RequestString(uri, param, method, nvc);
+                return result;
+            }
+            catch (Exception)
+            {
+            }
+            return String.Empty;
+        }
+
+        public static string Post(String uri, NameValueCollection param, HttpConnectionUtil.RequestMethod method, NameValueCollection headers)
+        {
+            try
+            {
+                return HttpConnectionUtil.RequestString(uri, param, method, headers);
+            
+            }
+            catch (Exception)
+            {
+            }
+            return String.Empty;
+        }
+
+    }
+}

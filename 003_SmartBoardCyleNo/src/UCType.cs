@@ -1,0 +1,10 @@
+namespace SmartBoardCyleNo
+{
+    public enum UCType
+    {
+        JOIN_CLASS,
+        WEBVIEW,
+        IMAGEVIEW,
+        SCREENSHARING
+    }
+}

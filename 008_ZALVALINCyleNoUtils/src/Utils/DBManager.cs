@@ -1,0 +1,434 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.IO;
+using SQLite;
+using ZALVALIN.CyleNoUtils.Utils;
+
+namespace ZALVALIN.CyleNoUtils.Utils
+{
+    /// <summary>
+    /// provides simple API for manipulating SQLite DB Data.
+    /// supports create table, insert, update, delete, select 
+    /// </summary>
+    public class DBManager : IDisposable
+    {
+        #region Class Properties
+
+        /// <summary>
+        /// gets DBPath.
+        /// </summary>
+        public string DBPath { get; private set; }
+        /// <summary>gets Database connection.
+        /// </summary>
+        public SQLiteConnection DBConnection { get; private set; }
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// constructor.
+        /// </summary>
+        /// <param name="dbPath"></param>
+        public DBManager(string dbPath)
+        {
+            DBPath = dbPath;
+            Directory.CreateDirectory(Path.GetDirectoryName(DBPath));
+            DBConnection = new SQLiteConnection(DBPath, false);
+        }
+
+        #endregion
+
+        #region DBManager Methods
+
+        public void BeginTransaction()
+        {
+            if (DBConnection != null)
+            {
+                DBConnection.BeginTransaction();
+            }
+        }
+
+        public void Commit()
+        {
+            if (DBConnection != null)
+            {
+                DBConnection.Commit();
+            }
+        }
+
+        public void Dispose()
+        {
+            if (DBConnection != null)
+            {
+                DBConnection.Dispose();
+            }
+        }
+
+        public void CreateTable<T>() where T : new()
+        {
+            try
+            {
+               DBConnection.CreateTable<T>();
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: CreateTable " + typeof(T).FullName);
+            }
+        }
+
+        public bool TableExists<T>() where T : new()
+        {
+            try
+            {
+                var not_used = DBConnection.Table<T>().ToList<T>();
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        public TableQuery<T> Entity<T>() where T : new()
+        {
+            try
+            {
+
+                DBConnection.CreateTable<T>();
+                var data = DBConnection.Table<T>();
+                return data;
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: Entity " + typeof(T).FullName);
+                return null;
+            }
+        }
+
+        public T Find<T>(object primaryKey) where T : new()
+        {
+            try
+            {
+                var id_col_name = DBConnection.GetMapping(typeof(T));
+                if (id_col_name.PK == null)
+                {
+                    return default(T);
+                }
+
+                string sql = string.Format("SELECT * FROM {0} WHERE {1} = ?", typeof(T).Name, id_col_name.PK.Name);
+                List<T> res = DBConnection.Query<T>(sql, Convert.ToString(primaryKey));
+                return res.FirstOrDefault();
+            }
+
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: Find " + typeof(T).FullName);
+                return default(T);
+            }
+        }
+
+        public List<T> FindAll<T>(List<string> primaryKeys) where T : new()
+        {
+            try
+            {
+                var id_col_name = DBConnection.GetMapping(typeof(T));
+                if (id_col_name.PK == null)
+                {
+                    return new List<T>();
+                }
+                string sql = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", typeof(T).Name, id_col_name.PK.Name, string.Join(",", primaryKeys.Select(k => "?")));
+                List<T> myDataList = DBConnection.Query<T>(sql, primaryKeys.Select(k => (object)(k ?? string.Empty)).ToArray());
+                return myDataList.ToList<T>();
+            }
+
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: FindAll " + typeof(T).FullName);
+                return new List<T>();
+            }
+        }
+
+        public List<T> FindAll<T>(List<int> primaryKeys) where T : new()
+        {
+            try
+            {
+                var id_col_name = DBConnection.GetMapping(typeof(T));
+                if (id_col_name.PK == null)
+                {
+                    return new List<T>();
+                }
+                string sql = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", typeof(T).Name, id_col_name.PK.Name, string.Join(",", primaryKeys));
+                List<T> myDataList = DBConnection.Query<T>(sql);
+                return myDataList.ToList<T>();
+            }
+
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: FindAll " + typeof(T).FullName);
+                return new List<T>();
+            }
+        }
+
+        public int InsertEntity<T>(T entity) where T : new()
+        {
+            try
+            {
+                DBConnection.CreateTable<T>();
+                return DBConnection.Insert(entity);
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: InsertEntity " + typeof(T).FullName);
+                return 0;
+            }
+        }
+
+        public int InsertEntities<T>(IEnumerable<T> entities) where T : new()
+        {
+            try
+            {
+                DBConnection.CreateTable<T>();
+                return DBConnection.InsertAll(entities, "OR REPLACE");
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: InsertEntities " + typeof(T).FullName);
+                return 0;
+            }
+        }
+
+        public int UpdateEntity<T>(T entity)
+        {
+            try
+            {
+                return DBConnection.Update(entity);
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: UpdateEntity " + typeof(T).FullName);
+                return 0;
+            }
+        }
+
+        public int UpdateEntities<T>(IEnumerable<T> entities)
+        {
+            try
+            {
+                return DBConnection.UpdateAll(entities);
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: UpdateEntities " + typeof(T).FullName );
+                return 0;
+            }
+        }
+
+        public int UpdateEntities<T>(Dictionary<string, object> updateFieldNameValueDictionary, Dictionary<string, object> whereFieldNameValueDictionary)
+        {
+            try
+            {
+                List<object> args = new List<object>();
+                string setSQL = CreateSetSQLFromDictionary(updateFieldNameValueDictionary, args);
+                string whereSQL = CreateWhereSQLFromDictionary(whereFieldNameValueDictionary, args);
+                string sql = string.Format("UPDATE {0}{1}{2}", typeof(T).Name, setSQL, whereSQL);
+                return DBConnection.Execute(sql, args.ToArray());
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: UpdateEntities " + typeof(T).FullName);
+                return 0;
+            }
+        }
+
+        public int InsertOrUpdateEntity<T>(T entity) where T : new()
+        {
+            DBConnection.CreateTable<T>();
+            try
+            {
+                return DBConnection.Insert(entity);
+            }
+            catch
+            {
+                try
+                {
+                    return DBConnection.Update(entity);
+                }
+                catch
+                {
+                    Logger.LogError("DB ERROR: InsertOrUpdateEntity " + typeof(T).FullName);
+                    return 0;
+                }
+            }
+        }
+
+        public int DeleteEntity<T>(object primaryKey)
+        {
+            try
+            {
+                return DBConnection.Delete<T>(primaryKey);
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: DeleteEntity " + typeof(T).FullName);
+                return -1;
+            }
+        }
+
+        public int DeleteEntities<T>(List<string> primaryKeys) where T : new()
+        {
+            try
+            {
+                var id_col_name = DBConnection.GetMapping(typeof(T));
+                if (id_col_name.PK == null)
+                {
+                    return -1;
+                }
+                string sql = string.Format("DELETE FROM {0} WHERE {1} IN ({2})", typeof(T).Name, id_col_name.PK.Name, string.Join(",", primaryKeys.Select(k => "?")));
+                return DBConnection.Execute(sql, primaryKeys.Select(k => (object)(k ?? string.Empty)).ToArray());
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: DeleteEntities " + typeof(T).FullName);
+                return -1;
+            }
+        }
+
+        public int DeleteEntities<T>(List<int> primaryKeys) where T : new()
+        {
+            try
+            {
+                var id_col_name = DBConnection.GetMapping(typeof(T));
+                if (id_col_name.PK == null)
+                {
+                    return -1;
+                }
+                string sql = string.Format("DELETE FROM {0} WHERE {1} IN ({2})", typeof(T).Name, id_col_name.PK.Name, string.Join(",", primaryKeys));
+                return DBConnection.Execute(sql);
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: DeleteEntities " + typeof(T).FullName);
+                return -1;
+            }
+        }
+
+        public int DeleteEntities<T>(string fieldName, object fieldValue) where T : new()
+        {
+            Dictionary<string, object> whereFieldNameValueDictionary = new Dictionary<string, object>();
+            if (fieldName != null && fieldValue != null)
+            {
+                whereFieldNameValueDictionary[fieldName] = fieldValue;
+                return DeleteEntities<T>(whereFieldNameValueDictionary);
+            }
+            return -1;
+        }
+
+        public int DeleteEntities<T>(Dictionary<string, object> whereFieldNameValueDictionary) where T : new()
+        {
+            try
+            {
+                List<object> args = new List<object>();
+                string whereSQL = CreateWhereSQLFromDictionary(whereFieldNameValueDictionary, args);
+                string sql = string.Format("DELETE FROM {0} {1}", typeof(T).Name, whereSQL);
+                return DBConnection.Execute(sql, args.ToArray());
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: DeleteEntities " + typeof(T).FullName);
+                return -1;
+            }
+        }
+
+        public int DeleteAll<T>() where T : new()
+        {
+            try
+            {
+                return DBConnection.DeleteAll<T>();
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError("DB ERROR: DeleteAll " + typeof(T).FullName);
+                return -1;
+            }
+        }
+
+        #endregion
+
+        #region Check If DB Exists
+
+        public static bool CheckDB(string dbPath)
+        {
+            return File.Exists(dbPath);
+        }
+        #endregion
+
+        # region HelperMethods
+
+        private string CreateSetSQLFromDictionary(Dictionary<string, object> setFieldNameValueDictionary, List<object> args)
+        {
+            StringBuilder setSQL = new StringBuilder(string.Empty);
+            if (setFieldNameValueDictionary != null)
+            {
+                foreach (KeyValuePair<string, object> entry in setFieldNameValueDictionary)
+                {
+                    string setFildName = entry.Key;
+                    object setFieldValue = entry.Value;
+
+                    setSQL.Append((setSQL.Length == 0 ? " SET " : ", "));
+                    string fieldValueString = string.Empty;
+                    if (setFieldValue != null)
+                    {
+                        if (setFieldValue is bool)
+                        {
+                            fieldValueString = ((bool?)setFieldValue ?? false) ? "1" : "0";
+                        }
+                        else
+                        {
+                            fieldValueString = setFieldValue.ToString();
+                        }
+                    }
+
+                    setSQL.Append(string.Format(" {0} = ?", setFildName));
+                    args.Add(fieldValueString);
+                }
+            }
+            return setSQL.ToString();
+        }
+
+        private string CreateWhereSQLFromDictionary(Dictionary<string, object> whereFieldNameValueDictionary, List<object> args)
+        {
+            StringBuilder whereSQL = new StringBuilder(string.Empty);
+            if (whereFieldNameValueDictionary != null)
+            {
+                foreach (KeyValuePair<string, object> entry in whereFieldNameValueDictionary)
+                {
+                    string whereFildName = entry.Key;
+                    object whereFieldValue = entry.Value;
+
+                    whereSQL.Append((whereSQL.Length == 0 ? " WHERE " : " AND "));
+                    string fieldValueString = string.Empty;
+                    if (whereFieldValue != null)
+                    {
+                        if (whereFieldValue is bool)
+                        {
+                            fieldValueString = ((bool?)whereFieldValue ?? false) ? "1" : "0";
+                        }
+                        else
+                        {
+                            fieldValueString = whereFieldValue.ToString(); 
+                        }
+                    }
+
+                    whereSQL.Append(string.Format(" {0} = ?", whereFildName));
+                    args.Add(fieldValueString);
+      
+                }
+            }
+            return whereSQL.ToString();
+        }
+        # endregion
+    }
+}
