@@ -1,4 +1,4 @@
-using ZALVALIN.SolveNex.Interface;
+using ZALVALIN.SolveNex.Interfaces;
 using System;
 
 namespace ZALVALIN.SolveNex.Models.Config
