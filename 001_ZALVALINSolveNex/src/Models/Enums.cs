@@ -44,24 +44,24 @@ namespace ZALVALIN.SolveNex.Models
     }
 
     /// <summary>
-    /// Windows7 and Windows10 come after NotSupportedOS; add new members at the end so existing
+    /// WIN7 and WIN10 come after NONE; add new members at the end so existing
     /// numbers stay the same.
     /// </summary>
     public enum OSVersion
     {
-        Windows8,
-        Windows8_1,
-        NotSupportedOS,
-        Windows7,
-        Windows10,
+        WIN8,
+        WIN8_1,
+        NONE,
+        WIN7,
+        WIN10,
     }
 
     public enum OSLanguage
     {
-        Turkish,
-        English,
-        Russian,
-        NotSupportedLanguage,
+        TURKISH,
+        ENGLISH,
+        RUSSIAN,
+        NONE,
     }
 
     public enum UpdatePlatform
@@ -122,8 +122,8 @@ namespace ZALVALIN.SolveNex.Models
 
     public enum ProcessorType
     {
-        x86,
+        X86,
         ARM,
-        x64
+        X64
     }
 }
