@@ -1,3 +1,4 @@
+using SolveNex.Models;
 using System.Net.Sockets;
 
 namespace EvveRel
@@ -30,7 +31,7 @@ namespace EvveRel
         // File name of the file received
         public string fileName;
 
-        public FileType fileType;
+        public ReceivingFileType fileType;
 
         public string receiveFileProcessId;
     }
@@ -38,7 +39,7 @@ namespace EvveRel
     public class FTFile
     {
         public string fileName;
-        public FileType fileType;
+        public ReceivingFileType fileType;
         public byte[] file;
     }
 

@@ -1,3 +1,4 @@
+using SolveNex.Models;
 using System;
 using System.IO;
 using System.Net;
@@ -45,7 +46,7 @@ namespace EvveRel
             }
         }
 
-        public void SendFile(string filePath, string fileName,FileType fileType)
+        public void SendFile(string filePath, string fileName,ReceivingFileType fileType)
         {
             try
             {

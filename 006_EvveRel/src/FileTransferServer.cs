@@ -1,4 +1,5 @@
 using System;
+using CyleNoUtils = ZALVALIN.CyleNoUtils;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -101,9 +102,8 @@ namespace EvveRel
         {
             try
             {
-                if (sListener.Connected)
+                if (sListener != null)
                 {
-                    sListener.Shutdown(SocketShutdown.Receive);
                     sListener.Close();
                 }
             }
