@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZALVALIN.EvveRel;
 
 namespace ZALVALIN.SolveNex.Models
 {
@@ -59,6 +58,10 @@ namespace ZALVALIN.SolveNex.Models
         public string RecipientPrincipalName { get; set; }
         public string RecipientIPAdress { get; set; }
         public int RecipientPort { get; set; }
-        public FileTransferUtil transferUtil { get; set; }
+        /// <summary>
+        /// The recipient's transfer client (006 EvveRel.FileTransferClient); typed object because
+        /// 006 builds on 008, which builds on this assembly.
+        /// </summary>
+        public object transferUtil { get; set; }
     }
 }

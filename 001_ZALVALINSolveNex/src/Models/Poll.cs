@@ -1,4 +1,4 @@
-using ZALVALIN.SolveNex.Interface;
+using ZALVALIN.SolveNex.Interfaces;
 using Newtonsoft.Json;
 using System;
 
@@ -67,5 +67,31 @@ namespace ZALVALIN.SolveNex.Models
             _pollData.imageAddress = string.Empty;
             return _pollData;
         }
+    }
+
+    /// <summary>
+    /// A poll as the teacher sets it up, with real bool flags; PoolConverter turns it into PollData.
+    /// </summary>
+    public class Poll
+    {
+        public DateTime startTime { get; set; }
+        public DateTime endTime { get; set; }
+        public int Duration { get; set; }
+        public String correctAnswer { get; set; }
+        public String TextData { get; set; }
+        public bool IsTrueOrFalse { get; set; }
+        public bool IsChoiceCorrect_True { get; set; }
+        public bool IsChoiceCorrect_False { get; set; }
+        public bool IsMultipleChoice { get; set; }
+        public bool IsChoiceEnabled_A { get; set; }
+        public bool IsChoiceEnabled_B { get; set; }
+        public bool IsChoiceEnabled_C { get; set; }
+        public bool IsChoiceEnabled_D { get; set; }
+        public bool IsChoiceEnabled_E { get; set; }
+        public bool IsChoiceCorrect_A { get; set; }
+        public bool IsChoiceCorrect_B { get; set; }
+        public bool IsChoiceCorrect_C { get; set; }
+        public bool IsChoiceCorrect_D { get; set; }
+        public bool IsChoiceCorrect_E { get; set; }
     }
 }

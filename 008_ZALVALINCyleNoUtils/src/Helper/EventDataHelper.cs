@@ -77,7 +77,7 @@ namespace ZALVALIN.CyleNoUtils.Helper
                 user_info.lastAttendanceTime = prm.User.lastAttendanceTime;
                 user_info.Surname = prm.User.Surname;
                 user_info.StarCount = prm.User.StarCount;
-                user_info.AlriniaId = prm.User.AlriniaId;
+                user_info.MebId = prm.User.MebId;
                 user_info.semester = prm.User.semester;
                 user_info.PrincipalName = prm.User.PrincipalName;
                 user_info.ReqTime = prm.User.ReqTime.ToString("yyyy-MM-dd HH:mm:ss");
@@ -178,7 +178,7 @@ namespace ZALVALIN.CyleNoUtils.Helper
                     user_info.lastAttendanceTime = user.lastAttendanceTime;
                     user_info.Surname = user.Surname;
                     user_info.StarCount = user.StarCount;
-                    user_info.AlriniaId = user.AlriniaId;
+                    user_info.MebId = user.MebId;
                     user_info.semester = user.semester;
                     user_info.PrincipalName = user.PrincipalName;
                     user_info.ReqTime = user.ReqTime.ToString("yyyy-MM-dd HH:mm:ss");
@@ -259,7 +259,7 @@ namespace ZALVALIN.CyleNoUtils.Helper
                 user_info.lastAttendanceTime = user.lastAttendanceTime;
                 user_info.Surname = user.Surname;
                 user_info.StarCount = user.StarCount;
-                user_info.AlriniaId = user.AlriniaId;
+                user_info.MebId = user.MebId;
                 user_info.semester = user.semester;
                 user_info.PrincipalName = user.PrincipalName;
                 user_info.ReqTime = user.ReqTime.ToString("yyyy-MM-dd HH:mm:ss");
@@ -298,7 +298,7 @@ namespace ZALVALIN.CyleNoUtils.Helper
                 user_info.lastAttendanceTime = user.lastAttendanceTime;
                 user_info.Surname = user.Surname;
                 user_info.StarCount = user.StarCount;
-                user_info.AlriniaId = user.AlriniaId;
+                user_info.MebId = user.MebId;
                 user_info.semester = user.semester;
                 user_info.PrincipalName = user.PrincipalName;
                 user_info.ReqTime = user.ReqTime.ToString("yyyy-MM-dd HH:mm:ss");
@@ -355,7 +355,7 @@ namespace ZALVALIN.CyleNoUtils.Helper
                 user_info.lastAttendanceTime = user.lastAttendanceTime;
                 user_info.Surname = user.Surname;
                 user_info.StarCount = user.StarCount;
-                user_info.AlriniaId = user.AlriniaId;
+                user_info.MebId = user.MebId;
                 user_info.semester = user.semester;
                 user_info.PrincipalName = user.PrincipalName;
                 user_info.ReqTime = user.ReqTime.ToString("yyyy-MM-dd HH:mm:ss");
