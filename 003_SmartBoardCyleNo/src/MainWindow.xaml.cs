@@ -16,17 +16,17 @@ namespace SmartBoardCyleNo
     using SmartBoardCyleNo.Usercontrol;
     using EvveRel;
     using System.Windows.Interop;
-    using SolveNex.Utils;
+    using ZALVALIN.SolveNex.Utils;
     using SolveNex.Models;
     using SmartBoardCyleNo.Util;
     using System.Net.Sockets;
     using System.Net;
-    using CyleNoUtils;
-    using CyleNoUtils.Utils;
+    using ZALVALIN.CyleNoUtils;
+    using ZALVALIN.CyleNoUtils.Utils;
     using System.Reflection;
     using SmartBoardCyleNo.Util.SmartBoardSocketUtil;
     using System.Windows.Media.Animation;
-    using CyleNoUtils.Utils.Power;
+    using ZALVALIN.CyleNoUtils.Utils.Power;
     using System.Timers;
     using SmartBoardCyleNo.Util.SmartBoardClientHttpListener;
     using Microsoft.Win32;
@@ -306,6 +306,10 @@ namespace SmartBoardCyleNo
                     {
                         systemManager.TryCountForHeartbeat++;
                     }
+                    else
+                    {
+                        systemManager.TryCountForHeartbeat = 0;
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -315,9 +319,8 @@ namespace SmartBoardCyleNo
                 finally
                 {
                     // Tested in finally so both failure paths reach it. At 10 s per tick the
-                    // session ends after six missed heartbeats, about one minute. The equality
-                    // test needs the counter to pass through 6, and a successful reply never
-                    // resets it, so misses accumulate across the whole session.
+                    // session ends after six missed heartbeats in a row, about one minute; a
+                    // successful reply resets the counter.
                     if (systemManager.TryCountForHeartbeat == 6)
                     {
                         Logger.Log("Teacher cannot be reached, so session will be terminated.");

@@ -5,10 +5,12 @@ using System.Threading;
 using Microsoft.Win32;
 using SmartBoardCyleNo.Common;
 using SmartBoardCyleNo.Util;
+using SmartBoardCyleNo.Util.SmartBoardSocketUtil;
+using SmartBoardCyleNo.Util.SmartBoardClientHttpListener;
 using SolveNex.Models.Config;
-using SolveNex.Utils;
-using CyleNoUtils;
-using CyleNoUtils.Utils;
+using ZALVALIN.SolveNex.Utils;
+using ZALVALIN.CyleNoUtils;
+using ZALVALIN.CyleNoUtils.Utils;
 
 namespace SmartboardCyleNo.Common
 {

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using SolveNex.Models;
-using SolveNex.Utils;
-using CyleNoUtils.Utils;
+using ZALVALIN.SolveNex.Utils;
+using ZALVALIN.CyleNoUtils.Utils;
 
 namespace SmartBoardCyleNo.Common
 {
@@ -11,7 +11,7 @@ namespace SmartBoardCyleNo.Common
     {
         public static ClassroomSession GetClassInfoFromTeacher(string teacherIpAddress)
         {
-            ClassroomSession classInfo = new ClassroomSession();
+            ClassroomSession classInfo = null;
             byte[] data = HttpConnectionUtil.RequestData(teacherIpAddress, 8091, "getclassinfofromteacherforsmartboard", String.Empty, String.Empty);
             string reply = Encoding.UTF8.GetString(data);
             if (reply != "No Session")

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Controls;
-using CyleNoUtils;
+using ZALVALIN.CyleNoUtils;
 
 namespace SmartBoardCyleNo.Usercontrol
 {

@@ -61,6 +61,21 @@ namespace SmartBoardCyleNo.Usercontrol
             this.InjectDisableScript();
         }
 
+        /// <summary>
+        /// Runs DisableScriptError in the loaded page so its script errors raise no dialogs.
+        /// </summary>
+        public void InjectDisableScript()
+        {
+            try
+            {
+                this.webView.InvokeScript("execScript", new object[] { DisableScriptError, "JavaScript" });
+            }
+            catch (Exception)
+            {
+                // No document is loaded yet, or the page allows no script: nothing to inject into.
+            }
+        }
+
         public void InjectPauseContent()
         {
             if (this.webView.Source != null)

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Specialized;
-using CyleNoUtils.Utils;
+using ZALVALIN.CyleNoUtils.Utils;
 
 namespace SmartBoardCyleNo.Operations.Web
 {
