@@ -26,7 +26,7 @@ namespace CyleNoMaintenanceService
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
-            this.ServiceName = "Service1";
+            this.ServiceName = "CyleNoMaintenanceService";
         }
     }
 }

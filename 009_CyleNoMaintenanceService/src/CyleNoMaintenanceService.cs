@@ -30,7 +30,8 @@ namespace CyleNoMaintenanceService
 
         protected override void OnStop()
         {
-            host.Close();
+            if (host != null)
+                host.Close();
         }
     }
 }

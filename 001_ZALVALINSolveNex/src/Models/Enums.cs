@@ -67,13 +67,22 @@ namespace ZALVALIN.SolveNex.Models
     public enum UpdatePlatform
     {
         SCCM,
-        CyleNoUpdateWeb
+        /// <summary>
+        /// The product's own update server (ConfigModel.UpdateHttpConn).
+        /// </summary>
+        OwnPlatform
     }
 
+    /// <summary>
+    /// Zero means no session is active: the console is free, so downloaded updates can be
+    /// installed. The service sets Closed when the session flag is off, which is the same state.
+    /// </summary>
     public enum CyleNoStatus
     {
-        NotInSession,
-        InSession
+        CyleNoNotAvailable,
+        Running,
+        Ready,
+        Closed = CyleNoNotAvailable
     }
 
     public enum ActiveCyleNoServerType

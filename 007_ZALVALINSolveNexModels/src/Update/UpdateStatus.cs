@@ -5,13 +5,14 @@ namespace ZALVALIN.SolveNex.Models.Update
     /// </summary>
     public enum UpdateStatus
     {
-        Added,
+        NotStarted,
         Downloading,
         Downloaded,
-        DownloadFailed,
+        Failed,
         Installing,
         Installed,
-        InstallSucceeded,
-        InstallFailed,
+        Succeeded,
+        UpdateFailed,
+        UpdateScheduled,
     }
 }

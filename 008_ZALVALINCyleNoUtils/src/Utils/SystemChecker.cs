@@ -14,8 +14,9 @@ namespace ZALVALIN.CyleNoUtils.Utils
         public static ZALVALIN.SolveNex.Models.ProcessorType GetProcessorType()
         {
             // Reads the machine-level value, not the process's own, so a 32-bit process on 64-bit
-            // Windows still reports AMD64. A missing variable gives null and throws on ToUpper.
-            var architecture = Environment.GetEnvironmentVariable("PROCESSOR_ARCHITECTURE", EnvironmentVariableTarget.Machine);
+            // Windows still reports AMD64. Where there is none (Mono), the OS architecture is used.
+            var architecture = Environment.GetEnvironmentVariable("PROCESSOR_ARCHITECTURE", EnvironmentVariableTarget.Machine)
+                ?? System.Runtime.InteropServices.RuntimeInformation.OSArchitecture.ToString().Replace("X64", "AMD64");
 
             if (architecture.ToUpper().Contains("ARM"))
             {
@@ -38,7 +39,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
 
             // Windows 10 and later still report "6.3" in CurrentVersion, so they are classified as
             // WIN8_1 here.
-            var osName = (string)registry.GetValue("CurrentVersion");
+            var osName = (string)registry?.GetValue("CurrentVersion");
 
 
             if (osName == "6.1")

@@ -24,8 +24,8 @@ namespace ZALVALIN.WCFMaintenanceService.Common
             var commonApplicationDataFolder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86), "QUANETO", @"Log");
             Logger.Init(commonApplicationDataFolder, "cylenoService.log", true);
             SystemManager.CurrentSettings = new CyleNoSettings(new ServiceSettingsChangeObserver());
-            AddNetworkTriggers();
             GetCurrentConfigs();
+            AddNetworkTriggers();
             CheckConnectionStatuses();
             ConsoleChecker = new Threads.ConsoleChecker();
             StartRegistryWatchers();

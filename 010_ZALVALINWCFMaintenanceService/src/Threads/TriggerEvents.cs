@@ -10,7 +10,6 @@ using ZALVALIN.CyleNoUtils;
 using System.Management;
 using Microsoft.Win32;
 using ZALVALIN.SolveNex.Models;
-using ZALVALIN.CyleNoUtils.Models;
 using ZALVALIN.SolveNex.Utils;
 
 namespace ZALVALIN.WCFMaintenanceService.Threads

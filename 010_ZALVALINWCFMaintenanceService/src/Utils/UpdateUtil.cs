@@ -23,7 +23,7 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
 
         public static async Task CheckForUpdates(CyleNoStatus currentCyleNoStatus)
         {
-            if (SystemManager.CurrentSettings.Config.UpdatePlatform == UpdatePlatform.CyleNo)
+            if (SystemManager.CurrentSettings.Config.UpdatePlatform == UpdatePlatform.OwnPlatform)
                 try
                 {
                     Logger.Log("Checking for updates...");
@@ -133,7 +133,7 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
 
         public static void CheckDownloadedItems()
         {
-            if (SystemManager.CurrentSettings.Config.UpdatePlatform == UpdatePlatform.CyleNo)
+            if (SystemManager.CurrentSettings.Config.UpdatePlatform == UpdatePlatform.OwnPlatform)
             {
                 var downloadedItems = new List<UpdateItem>();
                 using (var database = new DBManager(UPDATE_DB_PATH))
