@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.ServiceModel;
+using System.Text;
+using System.Threading;
+using ZALVALIN.SolveNex.Models;
+using ZALVALIN.SolveNex.Models.Config;
+using ZALVALIN.SolveNex.Models.Settings;
+using ZALVALIN.SolveNex.Utils;
+using ZALVALIN.WCFMaintenanceService;
+using ZALVALIN.WCFMaintenanceService.Common;
+
+namespace Tests.Service
+{
+    /// <summary>
+    /// MaintenanceService in a real ServiceHost on 127.0.0.1 (basicHttpBinding, as App.config
+    /// declares it) and a WCF client for it; the settings come from the shipped config.json.
+    /// </summary>
+    public sealed class HostedService : IDisposable
+    {
+        public static readonly string TempRoot = Path.Combine(Path.GetTempPath(), "svc-tests");
+        private readonly ServiceHost host;
+        private readonly ChannelFactory<IMaintenanceService> factory;
+
+        public HostedService()
+        {
+            Directory.CreateDirectory(TempRoot);
+            // Keeps the emulated registry (Mono) and the PowerShell stand-in's record out of the machine's.
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(TempRoot, "registry"));
+            Environment.SetEnvironmentVariable("POWERSHELL_STANDIN_LOG", Path.Combine(TempRoot, "powershell.log"));
+            var address = "http://127.0.0.1:" + FreePort() + "/CyleNoMaintenanceService/";
+            host = new ServiceHost(typeof(MaintenanceService));
+            host.AddServiceEndpoint(typeof(IMaintenanceService), new BasicHttpBinding(), address);
+            host.Open();
+            factory = new ChannelFactory<IMaintenanceService>(new BasicHttpBinding(), new EndpointAddress(address));
+            Client = factory.CreateChannel();
+        }
+
+        public IMaintenanceService Client { get; private set; }
+
+        public static ConfigModel SampleConfig(string updateServer)
+        {
+            var config = JsonUtil.DeserializeObject<ConfigModel>(File.ReadAllText("config.json"));
+            config.UpdateHttpConn = updateServer;
+            return config;
+        }
+
+        public static void UseSettings(ConfigModel config)
+        {
+            SystemManager.CurrentSettings = new CyleNoSettings(new ServiceSettingsChangeObserver()) { Config = config };
+        }
+
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            factory.Abort();
+            host.Close();
+        }
+    }
+
+    /// <summary>
+    /// Update server on loopback: records each request's path and query and answers with an
+    /// empty list of applications.
+    /// </summary>
+    public sealed class UpdateServer : IDisposable
+    {
+        private readonly HttpListener listener = new HttpListener();
+        private readonly List<string> requests = new List<string>();
+
+        public UpdateServer()
+        {
+            Url = "http://127.0.0.1:" + HostedService.FreePort();
+            listener.Prefixes.Add(Url + "/");
+            listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        public string Url { get; private set; }
+
+        public List<string> Requests
+        {
+            get { lock (requests) return new List<string>(requests); }
+        }
+
+        private void Serve()
+        {
+            try
+            {
+                while (listener.IsListening)
+                {
+                    var context = listener.GetContext();
+                    lock (requests) requests.Add(context.Request.RawUrl);
+                    var body = Encoding.UTF8.GetBytes("[]");
+                    context.Response.ContentType = "application/json";
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            }
+            catch (Exception)
+            {
+                // Listener closed.
+            }
+        }
+
+        public void Dispose()
+        {
+            listener.Close();
+        }
+    }
+}
