@@ -30,13 +30,6 @@ namespace ZALVALIN.SolveNex.Models
         Sharepoint,
     }
 
-    public enum UserType
-    {
-        Teacher,
-        Student,
-        DebugUser
-    }
-
     public enum LogPlatform
     {
         EventLogs,
