@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UpdateServerStandIn;
 using Xunit;
 using ZALVALIN.SolveNex.Interfaces;
 using ZALVALIN.SolveNex.Models;

@@ -10,6 +10,7 @@ namespace ZALVALIN.SolveNex.Models.Update
     public class UpdateItem
     {
        [ExplicitKey]
+        [SQLite.PrimaryKey]
         public string Id { get; set; }
         public string UpgradeCode { get; set; }
         public string Name { get; set; }
