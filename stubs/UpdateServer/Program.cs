@@ -1,6 +1,7 @@
 // Console front of the update server stand-in (see UpdateServer.cs).
 using System;
 using System.IO;
+using System.Threading;
 
 namespace UpdateServerStandIn
 {
@@ -8,7 +9,7 @@ namespace UpdateServerStandIn
     {
         /// <summary>
         /// UpdateServer.exe &lt;package folder&gt; [url]: serves the packages in the folder at url
-        /// (http://127.0.0.1:8099 if none) and prints each request until Enter or end of input.
+        /// (http://127.0.0.1:8099 if none) and prints each request until Enter (without console input, until it is killed).
         /// </summary>
         public static void Main(string[] args)
         {
@@ -21,7 +22,8 @@ namespace UpdateServerStandIn
             {
                 server.RequestServed += line => Console.WriteLine(line);
                 Console.WriteLine("Update server at " + server.Url + " serving " + server.PackageFolder);
-                Console.ReadLine();
+                if (Console.ReadLine() == null)
+                    Thread.Sleep(Timeout.Infinite);
             }
         }
     }
