@@ -3,7 +3,7 @@
 //  - Win32_ProcessStartTrace / Win32_ProcessStopTrace / Win32_ProcessTrace, filtered by
 //    ProcessName ("name.exe") or ProcessID: a process appears in or leaves the process list;
 //  - RegistryKeyChangeEvent (Hive, KeyPath): the values of that key (Mono's emulated
-//    registry, as this process sees it) differ from the last poll.
+//    registry, reread from its files so changes by other processes count) differ from the last poll.
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
@@ -168,6 +168,18 @@ namespace System.Management
             return processes;
         }
 
+        /// <summary>
+        /// Mono keeps a key's values in one cache per process, read from its values.xml when the key is
+        /// first opened and kept while any handle to it stays open (RegistryUtil.GetValue never closes
+        /// its key): reloading that cache from the file lets this poll, and every later read in this
+        /// process, see values another process wrote.
+        /// </summary>
+        private static void Reload(RegistryKey key)
+        {
+            var handler = typeof(RegistryKey).GetField("handle", Reflection.BindingFlags.Instance | Reflection.BindingFlags.NonPublic)?.GetValue(key);
+            handler?.GetType().GetMethod("Load", Type.EmptyTypes)?.Invoke(handler, null);
+        }
+
         private string RegistryValues()
         {
             RegistryHive hive;
@@ -183,6 +195,7 @@ namespace System.Management
                 {
                     if (key == null)
                         return null;
+                    Reload(key);
                     return string.Join("\n", key.GetValueNames().OrderBy(n => n).Select(n => n + "=" + Convert.ToString(key.GetValue(n))));
                 }
             }

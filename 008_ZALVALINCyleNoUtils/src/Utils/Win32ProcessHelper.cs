@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 
 namespace ZALVALIN.CyleNoUtils.Utils
 {
@@ -22,7 +23,9 @@ namespace ZALVALIN.CyleNoUtils.Utils
         public Win32ProcessHelper(string processName, string fileName, string arguments)
         {
             this.processName = processName;
-            this.fileName = fileName;
+            // Off Windows a Windows path's backslashes become '/': Mono's Process.Start does not map
+            // them, even with MONO_IOMAP.
+            this.fileName = Path.DirectorySeparatorChar == '\\' ? fileName : fileName.Replace('\\', '/');
             this.arguments = arguments;
         }
 

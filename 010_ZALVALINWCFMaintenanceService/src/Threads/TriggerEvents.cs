@@ -148,9 +148,8 @@ namespace ZALVALIN.WCFMaintenanceService.Threads
 
         internal static void RegistryIsActiveSessionChangedEvent(object sender, EventArrivedEventArgs e)
         {
-            // Runs only when raised by a watcher. Each event rereads the flag for the logged-in
-            // user's SID, not for the service account.
-            if (sender != null)
+            // Raised by the watcher, and called with no sender at start to read the first value. Each
+            // call rereads the flag for the logged-in user's SID, not for the service account.
             {
                 string loggedInUser = SystemChecker.GetLoggedinUserSid();
                 // A missing value counts as "False", so the status becomes Closed.
@@ -171,9 +170,9 @@ namespace ZALVALIN.WCFMaintenanceService.Threads
 
         internal static void CyleNoConsoleStopEventArrived(object sender, EventArrivedEventArgs e)
         {
-            // The process name from the stop event is used both as the key for removing the
-            // watcher and as the name to watch again.
-            var procName = e.NewEvent.Properties["ProcessName"].Value as string;
+            // The process name from the stop event, without ".exe", is used both as the key for
+            // removing the watcher and as the name to watch again.
+            var procName = System.IO.Path.GetFileNameWithoutExtension(e.NewEvent.Properties["ProcessName"].Value as string);
             Logger.Log("Process stopped: " + procName);
             // Stop watchers are keyed by the process name passed in, so this removes the watcher
             // whose event just fired.
@@ -183,14 +182,14 @@ namespace ZALVALIN.WCFMaintenanceService.Threads
             int lastSinceLastStart;
             int crisisLimit;
 
-            // Milliseconds since the first start of the current run of restarts. Convert.ToInt32
-            // throws OverflowException once the gap passes about 24.8 days, for example if
-            // FirstConsoleStartDate was never set.
-            totalTimeInCrisis = Convert.ToInt32((DateTime.Now - SystemManager.FirstConsoleStartDate).TotalMilliseconds);
+            // Milliseconds since the first start of the current run of restarts, capped at
+            // int.MaxValue: a console already running at start has no start dates (DateTime.MinValue)
+            // and counts as up for long.
+            totalTimeInCrisis = Convert.ToInt32(Math.Min(int.MaxValue, (DateTime.Now - SystemManager.FirstConsoleStartDate).TotalMilliseconds));
 
             // Milliseconds since the most recent start. This decides how long to wait before the
             // next start and whether the run of restarts counts as over.
-            lastSinceLastStart = Convert.ToInt32((DateTime.Now - SystemManager.LastConsoleStartDate).TotalMilliseconds);
+            lastSinceLastStart = Convert.ToInt32(Math.Min(int.MaxValue, (DateTime.Now - SystemManager.LastConsoleStartDate).TotalMilliseconds));
 
             Logger.Log($"Total: {totalTimeInCrisis} - Last:{lastSinceLastStart} - Count {SystemManager.ConsoleStartCount}");
 
@@ -199,8 +198,8 @@ namespace ZALVALIN.WCFMaintenanceService.Threads
             // has passed.
             if (SystemManager.ConsoleStartCount < 5)
             {
-                // Sleep only for the part of the interval that has not yet elapsed. With L1 = 3000
-                // and a crash after 1000 ms, it sleeps 2000 ms. This blocks the WMI event thread.
+                // Sleep only for the part of the interval that has not yet elapsed. With L1 = 5000
+                // and a crash after 1000 ms, it sleeps 4000 ms. This blocks the WMI event thread.
                 if (lastSinceLastStart < ServiceConstants.CONSOLE_START_INTERVAL_L1)
                     Thread.Sleep(ServiceConstants.CONSOLE_START_INTERVAL_L1 - lastSinceLastStart);
 
@@ -221,8 +220,8 @@ namespace ZALVALIN.WCFMaintenanceService.Threads
             }
             else
             {
-                // The window covers five L1 waits, five L2 waits and one more L2. With L1 = 3000
-                // and L2 = 10000 it is 5 × 13000 + 10000 = 75000 ms.
+                // The window covers five L1 waits, five L2 waits and one more L2. With L1 = 5000
+                // and L2 = 15000 it is 5 × 20000 + 15000 = 115000 ms.
                 crisisLimit = 5 * (ServiceConstants.CONSOLE_START_INTERVAL_L1 + ServiceConstants.CONSOLE_START_INTERVAL_L2) + ServiceConstants.CONSOLE_START_INTERVAL_L2;
                 if (totalTimeInCrisis > crisisLimit)
                 {
