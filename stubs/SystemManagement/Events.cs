@@ -1,11 +1,13 @@
 // Stand-in for System.Management (WMI) off Windows: event watchers for the WQL event queries
 // the service writes, found by polling every half second:
 //  - Win32_ProcessStartTrace / Win32_ProcessStopTrace / Win32_ProcessTrace, filtered by
-//    ProcessName ("name.exe") or ProcessID: a process appears in or leaves the process list;
+//    ProcessName ("name.exe") or ProcessID: a process appears in or leaves the process list (an
+//    ended process its parent has not yet reaped, a zombie, has left it);
 //  - RegistryKeyChangeEvent (Hive, KeyPath): the values of that key (Mono's emulated
 //    registry, reread from its files so changes by other processes count) differ from the last poll.
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using Microsoft.Win32;
@@ -154,7 +156,8 @@ namespace System.Management
             {
                 try
                 {
-                    processes[process.Id] = process.ProcessName;
+                    if (!HasEnded(process.Id))
+                        processes[process.Id] = process.ProcessName;
                 }
                 catch (Exception)
                 {
@@ -178,6 +181,20 @@ namespace System.Management
         {
             var handler = typeof(RegistryKey).GetField("handle", Reflection.BindingFlags.Instance | Reflection.BindingFlags.NonPublic)?.GetValue(key);
             handler?.GetType().GetMethod("Load", Type.EmptyTypes)?.Invoke(handler, null);
+        }
+
+        private static bool HasEnded(int id)
+        {
+            try
+            {
+                // State is the field after the name in parentheses: Z for a zombie.
+                var stat = File.ReadAllText("/proc/" + id + "/stat");
+                return stat.Substring(stat.LastIndexOf(')') + 2, 1) == "Z";
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         private string RegistryValues()
