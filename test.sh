@@ -5,6 +5,8 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build ClassroomSuite.slnx
 export MONO_IOMAP=all
+# Mono's emulated registry for the tests and the services they start, apart from the machine's.
+export MONO_REGISTRY_PATH="$(mktemp -d)/registry"
 set +o pipefail
 unshare -n sh -c 'ip link set lo up && xvfb-run -a dotnet test --no-build ClassroomSuite.slnx' 2>&1 | tee /tmp/test-output.txt
 status=${PIPESTATUS[0]}

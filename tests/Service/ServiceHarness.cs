@@ -28,8 +28,7 @@ namespace Tests.Service
         public HostedService()
         {
             Directory.CreateDirectory(TempRoot);
-            // Keeps the emulated registry (Mono) and the PowerShell stand-in's record out of the machine's.
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(TempRoot, "registry"));
+            // Keeps the PowerShell stand-in's record out of the machine's (test.sh moves Mono's registry likewise).
             Environment.SetEnvironmentVariable("POWERSHELL_STANDIN_LOG", Path.Combine(TempRoot, "powershell.log"));
             var address = "http://127.0.0.1:" + FreePort() + "/CyleNoMaintenanceService/";
             host = new ServiceHost(typeof(MaintenanceService));

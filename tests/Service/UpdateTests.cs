@@ -39,7 +39,6 @@ namespace Tests.Service
             packages = Directory.CreateDirectory(Path.Combine(root, "packages")).FullName;
             products = Path.Combine(root, "products");
             File.Delete(DbPath);
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(HostedService.TempRoot, "registry"));
             Environment.SetEnvironmentVariable("MSI_PRODUCTS_DIR", products);
             var standIn = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "msiexec-standin");
             var path = Environment.GetEnvironmentVariable("PATH");
