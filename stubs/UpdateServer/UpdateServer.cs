@@ -6,7 +6,7 @@
 //  - GET /Update/Download/{file}?{device info}: the package file (RequestUrl of its item);
 //  - GET /Update/UpdateDeviceInstallStatus?{device info}&status=<int>&applicationId=<id>: records
 //    the reported status.
-// A package is a record file of "Property=Value" lines, as the Windows Installer stand-in reads it
+// A package is a record file of "Property=Value" lines, read through the Windows Installer stand-in
 // (ProductCode, UpgradeCode, ProductVersion, ProductName; optional ExecutableNames, default
 // "<ProductName>.exe"). Files are read at each request, so packages can be added while it runs.
 using System;
@@ -17,6 +17,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using Microsoft.Deployment.WindowsInstaller;
 using Newtonsoft.Json;
 using ZALVALIN.SolveNex.Models.Update;
 
@@ -70,19 +71,19 @@ namespace UpdateServerStandIn
             if (PackageFolder == null || !Directory.Exists(PackageFolder))
                 return new List<UpdateItem>();
             return Directory.GetFiles(PackageFolder)
-                .Select(file => new { File = Path.GetFileName(file), Properties = ReadRecord(file) })
-                .Where(p => { Version v; return p.Properties.ContainsKey("UpgradeCode") && p.Properties.ContainsKey("ProductVersion") && Version.TryParse(p.Properties["ProductVersion"], out v); })
-                .GroupBy(p => p.Properties["UpgradeCode"].ToUpperInvariant())
-                .Select(g => g.OrderByDescending(p => Version.Parse(p.Properties["ProductVersion"])).First())
+                .Select(file => new { File = Path.GetFileName(file), Property = (Func<string, string>)new Database(file).ExecutePropertyQuery })
+                .Where(p => { Version v; return p.Property("UpgradeCode") != null && Version.TryParse(p.Property("ProductVersion"), out v); })
+                .GroupBy(p => p.Property("UpgradeCode").ToUpperInvariant())
+                .Select(g => g.OrderByDescending(p => Version.Parse(p.Property("ProductVersion"))).First())
                 .Select(p => new UpdateItem()
                 {
-                    Id = p.Properties["UpgradeCode"],
-                    UpgradeCode = p.Properties["UpgradeCode"],
-                    Name = Value(p.Properties, "ProductName", p.File),
-                    Version = p.Properties["ProductVersion"],
+                    Id = p.Property("UpgradeCode"),
+                    UpgradeCode = p.Property("UpgradeCode"),
+                    Name = Value(p.Property("ProductName"), p.File),
+                    Version = p.Property("ProductVersion"),
                     RequestUrl = Url + "/Update/Download/" + Uri.EscapeDataString(p.File),
                     ItemType = UpdateItemType.Msi,
-                    ExecutableNames = Value(p.Properties, "ExecutableNames", Value(p.Properties, "ProductName", p.File) + ".exe")
+                    ExecutableNames = Value(p.Property("ExecutableNames"), Value(p.Property("ProductName"), p.File) + ".exe")
                 })
                 .OrderBy(i => i.Name, StringComparer.Ordinal)
                 .ToList();
@@ -184,22 +185,9 @@ namespace UpdateServerStandIn
             response.Close();
         }
 
-        private static Dictionary<string, string> ReadRecord(string path)
+        private static string Value(string value, string otherwise)
         {
-            var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            foreach (var line in File.ReadAllLines(path))
-            {
-                var separator = line.IndexOf('=');
-                if (separator > 0)
-                    values[line.Substring(0, separator).Trim()] = line.Substring(separator + 1).Trim();
-            }
-            return values;
-        }
-
-        private static string Value(Dictionary<string, string> values, string name, string otherwise)
-        {
-            string value;
-            return values.TryGetValue(name, out value) && value.Length > 0 ? value : otherwise;
+            return string.IsNullOrEmpty(value) ? otherwise : value;
         }
 
         private static int FreePort()
