@@ -104,23 +104,8 @@ namespace TeacherStandIn
         /// <summary>Posts a command to the board's HTTP listener and returns its reply.</summary>
         public string SendHttpCommand(string operation, string args)
         {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://" + Board.IPAddress + ":" + CommunicationConstants.PORT_SMARTBOARD_CLIENT_LISTENER + "/");
-            request.Method = "POST";
-            request.Proxy = null;
-            request.Timeout = 5000;
-            request.Headers.Add(CommunicationConstants.HTTP_HEADER_OPERATION, operation);
-            request.Headers.Add(CommunicationConstants.HTTP_HEADER_ACCESS_TOKEN, Session.SessionToken);
-            byte[] body = Encoding.UTF8.GetBytes(args ?? String.Empty);
-            request.ContentLength = body.Length;
-            using (Stream stream = request.GetRequestStream())
-            {
-                stream.Write(body, 0, body.Length);
-            }
-            using (WebResponse response = request.GetResponse())
-            using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-            {
-                return reader.ReadToEnd();
-            }
+            byte[] reply = HttpConnectionUtil.RequestData(Board.IPAddress, CommunicationConstants.PORT_SMARTBOARD_CLIENT_LISTENER, operation, args, Session.SessionToken);
+            return Encoding.UTF8.GetString(reply);
         }
 
         private void Serve()
