@@ -68,7 +68,7 @@ namespace SmartBoardCyleNo.Usercontrol
         {
             try
             {
-                this.webView.InvokeScript("execScript", new object[] { DisableScriptError, "JavaScript" });
+                this.webView.InvokeScript("eval", new object[] { DisableScriptError });
             }
             catch (Exception)
             {
