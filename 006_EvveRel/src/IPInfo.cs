@@ -19,13 +19,14 @@ namespace EvveRel
 
         /// <summary>
         /// Looks the MAC address up in the ARP table ("arp -a" on Windows, /proc/net/arp elsewhere);
-        /// separators and case are ignored. Returns null when no entry matches.
+        /// separators and case are ignored; the address is an entry's first column. Returns null when no
+        /// entry matches.
         /// </summary>
         public static IPInfo GetIPInfo(string macAddress)
         {
             string wanted = NormalizeMac(macAddress);
             string[] lines;
-            int ipColumn, macColumn;
+            int macColumn;
             if (Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
                 ProcessStartInfo startInfo = new ProcessStartInfo("arp", "-a");
@@ -37,13 +38,11 @@ namespace EvveRel
                     lines = process.StandardOutput.ReadToEnd().Split('\n');
                     process.WaitForExit();
                 }
-                ipColumn = 0;
                 macColumn = 1;
             }
             else
             {
                 lines = File.ReadAllLines("/proc/net/arp");
-                ipColumn = 0;
                 macColumn = 3;
             }
 
@@ -52,7 +51,7 @@ namespace EvveRel
                 string[] columns = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (columns.Length > macColumn && NormalizeMac(columns[macColumn]) == wanted)
                 {
-                    return new IPInfo(columns[ipColumn]);
+                    return new IPInfo(columns[0]);
                 }
             }
             return null;

@@ -6,9 +6,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using EvveRel;
 using Newtonsoft.Json;
 using SolveNex.Constants;
 using SolveNex.Models;
@@ -89,16 +89,15 @@ namespace TeacherStandIn
             }
         }
 
-        /// <summary>Sends a command over the board's socket: operation, '|' and argument, then "&lt;Client Quit&gt;".</summary>
+        /// <summary>Sends a command over the board's socket through EvveRel's ClientSocket: operation, '|' and argument.</summary>
         public void SendSocketCommand(string operation, string args)
         {
-            string message = operation + (String.IsNullOrEmpty(args) ? String.Empty : "|" + args) + "<Client Quit>";
-            using (TcpClient client = new TcpClient())
-            {
-                client.Connect(IPAddress.Parse(Board.IPAddress), CommunicationConstants.SOCKET_PORT_SMARTBOARD);
-                byte[] data = Encoding.UTF8.GetBytes(message);
-                client.GetStream().Write(data, 0, data.Length);
-            }
+            ClientSocket client = new ClientSocket();
+            client.ConnecttoServer(IPAddress.Parse(Board.IPAddress), CommunicationConstants.SOCKET_PORT_SMARTBOARD);
+            bool sent = client.SendMessage(operation + (String.IsNullOrEmpty(args) ? String.Empty : "|" + args));
+            client.Disconnect();
+            if (!sent)
+                throw new IOException("The board could not be reached on its socket.");
         }
 
         /// <summary>Posts a command to the board's HTTP listener and returns its reply.</summary>
