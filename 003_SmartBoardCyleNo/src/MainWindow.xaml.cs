@@ -284,13 +284,16 @@ namespace SmartBoardCyleNo
         private void timer_Elapsed(object sender, ElapsedEventArgs e)
         {
             // Runs on a thread-pool thread, so UI work must go through the dispatcher;
-            // CloseSession does that itself.
+            // CloseSession does that itself, and the toasts below go through it too.
             SystemManager systemManager = SystemManager.GetInstance();
             if (systemManager.classinfo == null)
             {
                 systemManager.classinfo = null;
                 CloseSession();
-                toastMessage = new UCToastMessage(new MessageDetail(SBMessageConstants.COURSES_NOT_FOUND, MessageType.INFORMATION), userControlParentPanel);
+                this.Dispatcher.Invoke(new System.Action(() =>
+                {
+                    toastMessage = new UCToastMessage(new MessageDetail(SBMessageConstants.COURSES_NOT_FOUND, MessageType.INFORMATION), userControlParentPanel);
+                }));
             }
             else
             {
@@ -326,7 +329,10 @@ namespace SmartBoardCyleNo
                         Logger.Log("Teacher cannot be reached, so session will be terminated.");
                         systemManager.TryCountForHeartbeat = 0;
                         CloseSession();
-                        toastMessage = new UCToastMessage(new MessageDetail(SBMessageConstants.TEACHER_CAN_NOT_BE_REACHED, MessageType.INFORMATION), userControlParentPanel);
+                        this.Dispatcher.Invoke(new System.Action(() =>
+                        {
+                            toastMessage = new UCToastMessage(new MessageDetail(SBMessageConstants.TEACHER_CAN_NOT_BE_REACHED, MessageType.INFORMATION), userControlParentPanel);
+                        }));
                     }
                 }
             }
@@ -343,7 +349,9 @@ namespace SmartBoardCyleNo
             // the delegate inline.
             this.Dispatcher.Invoke(new System.Action(() =>
             {
+                System.Drawing.Icon oldIcon = this.notifyIcon.Icon;
                 this.notifyIcon.Icon = new System.Drawing.Icon("Assets/on.ico");
+                oldIcon?.Dispose();
 
                 switch (this.selectedUCType)
                 {
@@ -395,7 +403,9 @@ namespace SmartBoardCyleNo
 
             this.Dispatcher.Invoke(new System.Action(() =>
             {
+                System.Drawing.Icon oldIcon = this.notifyIcon.Icon;
                 this.notifyIcon.Icon = new Icon("Assets/off.ico");
+                oldIcon?.Dispose();
                 changedUCControl(UCType.JOIN_CLASS, null);
                 PowerManagementModule.DisableSystemRequiredThread();
             }));
