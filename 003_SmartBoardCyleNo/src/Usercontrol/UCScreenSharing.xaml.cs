@@ -43,7 +43,7 @@ namespace SmartBoardCyleNo.Usercontrol
         {
             connectionString = value as String;
 
-            if (connectionString != String.Empty)
+            if (!String.IsNullOrEmpty(connectionString))
             {
                 try
                 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Specialized;
+using ZALVALIN.CyleNoUtils;
 using ZALVALIN.CyleNoUtils.Utils;
 
 namespace SmartBoardCyleNo.Operations.Web
@@ -14,8 +15,9 @@ namespace SmartBoardCyleNo.Operations.Web
                 var result = HttpConnectionUtil.RequestString(uri, param, method, nvc);
                 return result;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger.LogError(ex);
             }
             return String.Empty;
         }
@@ -27,8 +29,9 @@ namespace SmartBoardCyleNo.Operations.Web
                 return HttpConnectionUtil.RequestString(uri, param, method, headers);
             
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger.LogError(ex);
             }
             return String.Empty;
         }
