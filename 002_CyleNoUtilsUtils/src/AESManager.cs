@@ -41,10 +41,8 @@ namespace CyleNoUtils.Utils
 
                 rijndaelManaged.Key = Key;
                 rijndaelManaged.IV = IV;
-                // This encrypts in CFB mode, while every decrypt method here without explicit mode
-                // arguments uses CBC. Output from this method is therefore not read back by those
-                // decrypt methods.
-                rijndaelManaged.Mode = CipherMode.CFB;
+                // CBC, the mode every decrypt method here without explicit mode arguments uses.
+                rijndaelManaged.Mode = CipherMode.CBC;
                 rijndaelManaged.Padding = PaddingMode.PKCS7;
 
                 ICryptoTransform encryptor = rijndaelManaged.CreateEncryptor(rijndaelManaged.Key, rijndaelManaged.IV);
@@ -144,8 +142,8 @@ namespace CyleNoUtils.Utils
         }
 
         /// <summary>
-        /// Decrypts CBC and PKCS7 ciphertext into raw bytes and then strips trailing zero bytes.
-        /// Plaintext that legitimately ends in 0x00 loses those bytes.
+        /// Decrypts CBC and PKCS7 ciphertext into raw bytes. The decryptor removes the PKCS7
+        /// padding, so plaintext that ends in 0x00 keeps those bytes.
         /// </summary>
         public static byte[] DecryptByteFromBytes_AES(byte[] cipherText, byte[] Key, byte[] IV)
         {
@@ -168,6 +166,7 @@ namespace CyleNoUtils.Utils
 
             RijndaelManaged rijndaelManaged = null;
             byte[] plaintext;
+            int decryptedBytes;
             try
             {
                 rijndaelManaged = new RijndaelManaged();
@@ -184,13 +183,13 @@ namespace CyleNoUtils.Utils
                 cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read);
 
                 // The buffer is sized to the ciphertext length. PKCS7 output is never longer than
-                // that, so one buffer is enough. Bytes beyond those decrypted stay zero, and the
-                // trim below removes them.
+                // that, so one buffer is enough. Bytes beyond those decrypted stay zero and are not
+                // copied below.
                 plaintext = new byte[cipherText.Length];
 
-                // A single Read call returns at most the bytes it has available, and the count is
-                // not used for trimming. Only the zero trim below determines the result length.
-                int decryptedBytes = cryptoStream.Read(plaintext, 0, plaintext.Length);
+                // Read fills the buffer until the stream ends, so the count is the plaintext length
+                // once the padding is removed.
+                decryptedBytes = cryptoStream.Read(plaintext, 0, plaintext.Length);
 
                 Encoding.UTF8.GetString(plaintext, 0, decryptedBytes);
 
@@ -208,14 +207,8 @@ namespace CyleNoUtils.Utils
                     rijndaelManaged.Clear();
             }
 
-            // Scans back from the end to the last non-zero byte. For example, a 32-byte buffer
-            // holding 20 decrypted bytes yields 20 bytes if byte 19 is non-zero. If every byte is
-            // zero, last drops below zero and indexing throws.
-            int last = plaintext.Length - 1;
-            while (plaintext[last] == 0)
-            {
-                last--;
-            }
+            // For example, a 32-byte buffer holding 20 decrypted bytes yields those 20 bytes.
+            int last = decryptedBytes - 1;
             var data = new byte[last + 1];
             Array.Copy(plaintext, data, last + 1);
 
@@ -224,8 +217,8 @@ namespace CyleNoUtils.Utils
 
         /// <summary>
         /// Instance overload of the byte decryption that lets the caller choose the cipher mode and
-        /// padding. It trims trailing zero bytes the same way, which matters when the padding is
-        /// None or Zeros.
+        /// padding. Only with padding None or Zeros, which the decryptor does not remove, are
+        /// trailing zero bytes trimmed.
         /// </summary>
         public byte[] DecryptByteFromBytes_AES(byte[] cipherText, byte[] Key, byte[] IV, CipherMode cm, PaddingMode pm)
         {
@@ -248,6 +241,7 @@ namespace CyleNoUtils.Utils
 
             RijndaelManaged rijndaelManaged = null;
             byte[] plaintext;
+            int decryptedBytes;
             try
             {
                 rijndaelManaged = new RijndaelManaged();
@@ -265,7 +259,7 @@ namespace CyleNoUtils.Utils
 
                 plaintext = new byte[cipherText.Length];
 
-                int decryptedBytes = cryptoStream.Read(plaintext, 0, plaintext.Length);
+                decryptedBytes = cryptoStream.Read(plaintext, 0, plaintext.Length);
 
                 Encoding.UTF8.GetString(plaintext, 0, decryptedBytes);
 
@@ -283,8 +277,8 @@ namespace CyleNoUtils.Utils
                     rijndaelManaged.Clear();
             }
 
-            int last = plaintext.Length - 1;
-            while (plaintext[last] == 0)
+            int last = decryptedBytes - 1;
+            while (last >= 0 && (pm == PaddingMode.None || pm == PaddingMode.Zeros) && plaintext[last] == 0)
             {
                 last--;
             }

@@ -137,8 +137,8 @@ namespace CyleNoUtils.Utils
                             var key = package.Id.Name;
                             var value = GetAppUserModelId(package.Id.FullName, application.Id);
                             appsDictionary[key] = value;
-                        }catch(Exception){
-
+                        }catch(Exception e){
+                            Logger.LogError(e, "-Model id can not be read! " + package.Id.Name);
                         }
                     }
                 }
@@ -364,9 +364,10 @@ namespace CyleNoUtils.Utils
                         {
                             Image img = Image.FromFile(appLogoPath);
                             Bitmap bmp = new Bitmap(img);
+                            img.Dispose();
                             for (int y = 0; y < bmp.Height; y++) {
                                 for (int x = 0; x < bmp.Width; x++) {
-                                    if (bmp.GetPixel(x, y).A == 0){
+                                    if (applicationApp != null && bmp.GetPixel(x, y).A == 0){
                                         // Fully transparent pixels take the tile colour, so the
                                         // icon looks like its Start screen tile. GetPixel and
                                         // SetPixel run once per pixel.
@@ -377,6 +378,7 @@ namespace CyleNoUtils.Utils
 
                             ImageConverter converter = new ImageConverter();
                             icon = (byte[])converter.ConvertTo(bmp, typeof(byte[]));
+                            bmp.Dispose();
                         }
                         else
                         {
@@ -386,6 +388,8 @@ namespace CyleNoUtils.Utils
                             var bitmap = new Bitmap(resourceStream);
                             var converter = new ImageConverter();
                             icon = (byte[])converter.ConvertTo(bitmap, typeof(byte[]));
+                            bitmap.Dispose();
+                            resourceStream.Dispose();
                         }
                     }
                     catch
@@ -398,6 +402,8 @@ namespace CyleNoUtils.Utils
                     var bitmap = new Bitmap(resourceStream);
                     var converter = new ImageConverter();
                     icon = (byte[])converter.ConvertTo(bitmap, typeof(byte[]));
+                    bitmap.Dispose();
+                    resourceStream.Dispose();
                 }
             }
             return icon;
@@ -445,6 +451,8 @@ namespace CyleNoUtils.Utils
             string path = null;
             var scale = "scale-100";
             localization = localization ?? string.Empty;
+            if (String.IsNullOrEmpty(logoFileName))
+                return null;
             var logo = new FileInfo(System.IO.Path.Combine(dir, logoFileName));
             logoFileName = logo.Name;
             path = SearchDisplayIcon(dir, logo.Name, scale, localization);
@@ -483,7 +491,9 @@ namespace CyleNoUtils.Utils
         {
             String packageName = "";
             string packageIdentifier = appUserModelId.Substring(0, appUserModelId.IndexOf('_'));
-            string[] packages = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Classes\ActivatableClasses\Package").GetSubKeyNames();
+            string[] packages;
+            using (RegistryKey packageRoot = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Classes\ActivatableClasses\Package"))
+                packages = packageRoot.GetSubKeyNames();
             foreach (string packageFullName in packages)
             {
                 if (packageFullName.Contains(packageIdentifier))
