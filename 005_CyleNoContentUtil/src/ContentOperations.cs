@@ -63,6 +63,8 @@ namespace CyleNoContentUtil
                 InitFirstRun();
                 return;
             }
+
+            Status = DBStatus.Initialized;
         }
 
         private static Task InitFirstRun()
@@ -140,7 +142,6 @@ namespace CyleNoContentUtil
                             Event eventItem = new Event(eventObj);
                             eventItem.SortOrder = eventSortorder++;
                             eventItem.EventType = "lessonPlan";
-                            eventList.Add(eventItem);
 
                             eventItem.DisplayName = eventItem.DisplayName;
 
@@ -292,7 +293,6 @@ namespace CyleNoContentUtil
                             Event eventItem = new Event(eventObj);
                             eventItem.SortOrder = eventSortorder++;
                             eventItem.EventType = "lessonPlan";
-                            eventList.Add(eventItem);
 
                             eventItem.DisplayName = eventItem.DisplayName;
 
@@ -734,7 +734,9 @@ namespace CyleNoContentUtil
             {
                 try
                 {
-                    sentExamList = db.Entity<SentExam>().Where(se => se.AssignedClassroomList.Contains(classroom)).ToList();
+                    // The query narrows by substring; the list is then matched by whole names.
+                    sentExamList = db.Entity<SentExam>().Where(se => se.AssignedClassroomList.Contains(classroom)).ToList()
+                                    .Where(se => se.AssignedClassroomList.Split(',').Contains(classroom)).ToList();
                 }
                 catch { }
             }
@@ -972,11 +974,13 @@ namespace CyleNoContentUtil
             {
                 // The title read is the first "title" element after the first "item" element. A
                 // manifest without an item yields an empty string.
-                XmlReader reader = XmlReader.Create(manifest);
-                if (reader.ReadToFollowing("item"))
+                using (XmlReader reader = XmlReader.Create(manifest))
                 {
-                    reader.ReadToFollowing("title");
-                    title = reader.ReadElementContentAsString();
+                    if (reader.ReadToFollowing("item"))
+                    {
+                        reader.ReadToFollowing("title");
+                        title = reader.ReadElementContentAsString();
+                    }
                 }
             }
 
