@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using SolveNex.Models;
+using SQLite;
 using Xunit;
 using ZALVALIN.CyleNoUtils.Utils;
 
@@ -41,6 +42,59 @@ namespace Tests.Utils
                 Assert.Null(db.Find<ClassroomStudentInfo>("ada@school"));
             }
             Assert.True(DBManager.CheckDB(path));
+        }
+
+        [Fact]
+        public void DictionaryUpdateKeepsNullAndDatesTypedInSetAndWhere()
+        {
+            using (var db = new DBManager(Path.Combine(dir, "class.db")))
+            {
+                var reqTime = new DateTime(2024, 3, 5, 14, 30, 0);
+                db.InsertEntity(new ClassroomStudentInfo { PrincipalName = "ada@school", Surname = "Lovelace" });
+
+                Assert.Equal(1, db.UpdateEntities<ClassroomStudentInfo>(
+                    new Dictionary<string, object> { { "Surname", null }, { "ReqTime", reqTime } },
+                    new Dictionary<string, object> { { "PrincipalName", "ada@school" } }));
+                Assert.Null(db.Find<ClassroomStudentInfo>("ada@school").Surname);
+                Assert.Equal(1, db.Entity<ClassroomStudentInfo>().Where(s => s.ReqTime == reqTime).Count());
+
+                Assert.Equal(1, db.UpdateEntities<ClassroomStudentInfo>(
+                    new Dictionary<string, object> { { "IsActive", true } },
+                    new Dictionary<string, object> { { "Surname", null }, { "ReqTime", reqTime } }));
+                Assert.True(db.Find<ClassroomStudentInfo>("ada@school").IsActive);
+            }
+        }
+
+        [Fact]
+        public void BareFileNameOpensInTheCurrentFolder()
+        {
+            Directory.CreateDirectory(dir);
+            var previous = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try
+            {
+                using (var db = new DBManager("class.db"))
+                {
+                    Assert.Equal(1, db.InsertEntity(new ClassroomStudentInfo { PrincipalName = "ada@school" }));
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = previous;
+            }
+            Assert.True(DBManager.CheckDB(Path.Combine(dir, "class.db")));
+        }
+
+        [Fact]
+        public void EntityPassesOnTheDatabaseError()
+        {
+            var path = Path.Combine(dir, "class.db");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(path, "this file is not a database, it only has the name of one");
+            using (var db = new DBManager(path))
+            {
+                Assert.Throws<SQLiteException>(() => db.Entity<ClassroomStudentInfo>());
+            }
         }
     }
 }

@@ -35,7 +35,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
         public DBManager(string dbPath)
         {
             DBPath = dbPath;
-            Directory.CreateDirectory(Path.GetDirectoryName(DBPath));
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(DBPath)));
             DBConnection = new SQLiteConnection(DBPath, false);
         }
 
@@ -104,7 +104,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
             catch (Exception ex)
             {
                 Logger.LogError("DB ERROR: Entity " + typeof(T).FullName);
-                return null;
+                throw;
             }
         }
 
@@ -378,21 +378,8 @@ namespace ZALVALIN.CyleNoUtils.Utils
                     object setFieldValue = entry.Value;
 
                     setSQL.Append((setSQL.Length == 0 ? " SET " : ", "));
-                    string fieldValueString = string.Empty;
-                    if (setFieldValue != null)
-                    {
-                        if (setFieldValue is bool)
-                        {
-                            fieldValueString = ((bool?)setFieldValue ?? false) ? "1" : "0";
-                        }
-                        else
-                        {
-                            fieldValueString = setFieldValue.ToString();
-                        }
-                    }
-
                     setSQL.Append(string.Format(" {0} = ?", setFildName));
-                    args.Add(fieldValueString);
+                    args.Add(setFieldValue);
                 }
             }
             return setSQL.ToString();
@@ -409,21 +396,8 @@ namespace ZALVALIN.CyleNoUtils.Utils
                     object whereFieldValue = entry.Value;
 
                     whereSQL.Append((whereSQL.Length == 0 ? " WHERE " : " AND "));
-                    string fieldValueString = string.Empty;
-                    if (whereFieldValue != null)
-                    {
-                        if (whereFieldValue is bool)
-                        {
-                            fieldValueString = ((bool?)whereFieldValue ?? false) ? "1" : "0";
-                        }
-                        else
-                        {
-                            fieldValueString = whereFieldValue.ToString(); 
-                        }
-                    }
-
-                    whereSQL.Append(string.Format(" {0} = ?", whereFildName));
-                    args.Add(fieldValueString);
+                    whereSQL.Append(string.Format(" {0} IS ?", whereFildName));
+                    args.Add(whereFieldValue);
       
                 }
             }
