@@ -17,40 +17,42 @@ namespace ZALVALIN.CyleNoUtils.Utils.ScreenShot
         {
             Rectangle bounds = Screen.PrimaryScreen.Bounds;
 
-            var bitmap = new Bitmap(
+            using (var bitmap = new Bitmap(
                 bounds.Width,
                 Screen.PrimaryScreen.Bounds.Height,
-                PixelFormat.Format32bppArgb);
+                PixelFormat.Format32bppArgb))
+            using (var graphics = Graphics.FromImage(bitmap))
+            {
+                // Copies from the primary screen's own origin into (0,0) of the bitmap, so the bitmap
+                // must match the screen size exactly.
+                graphics.CopyFromScreen(Screen.PrimaryScreen.Bounds.X, Screen.PrimaryScreen.Bounds.Y, 0, 0, Screen.PrimaryScreen.Bounds.Size, CopyPixelOperation.SourceCopy);
 
-            var graphics = Graphics.FromImage(bitmap);
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    bitmap.Save(ms, ImageFormat.Png);
+                    byte[] byteImage = ms.ToArray();
 
-            // Copies from the primary screen's own origin into (0,0) of the bitmap, so the bitmap
-            // must match the screen size exactly.
-            graphics.CopyFromScreen(Screen.PrimaryScreen.Bounds.X, Screen.PrimaryScreen.Bounds.Y, 0, 0, Screen.PrimaryScreen.Bounds.Size, CopyPixelOperation.SourceCopy);
-
-            MemoryStream ms = new MemoryStream();
-            bitmap.Save(ms, ImageFormat.Png);
-            byte[] byteImage = ms.ToArray();
-
-            return byteImage;
+                    return byteImage;
+                }
+            }
         }
 
         public static void TakeAndSaveScreenShot(string path, string fileName)
         {
 
             Rectangle bounds = Screen.PrimaryScreen.Bounds;
-            var bitmap = new Bitmap(
+            using (var bitmap = new Bitmap(
                 bounds.Width,
                 Screen.PrimaryScreen.Bounds.Height,
-                PixelFormat.Format32bppArgb);
+                PixelFormat.Format32bppArgb))
+            using (var graphics = Graphics.FromImage(bitmap))
+            {
+                graphics.CopyFromScreen(Screen.PrimaryScreen.Bounds.X, Screen.PrimaryScreen.Bounds.Y, 0, 0, Screen.PrimaryScreen.Bounds.Size, CopyPixelOperation.SourceCopy);
 
-            var graphics = Graphics.FromImage(bitmap);
-
-            graphics.CopyFromScreen(Screen.PrimaryScreen.Bounds.X, Screen.PrimaryScreen.Bounds.Y, 0, 0, Screen.PrimaryScreen.Bounds.Size, CopyPixelOperation.SourceCopy);
-
-            // The file name is joined to path with the platform separator. Path should not already
-            // end with a separator, or the name gets a doubled separator.
-            bitmap.Save(path + Path.DirectorySeparatorChar + fileName, ImageFormat.Png);
+                // The file name is joined to path with the platform separator. Path should not already
+                // end with a separator, or the name gets a doubled separator.
+                bitmap.Save(path + Path.DirectorySeparatorChar + fileName, ImageFormat.Png);
+            }
         }
 
 
@@ -59,12 +61,12 @@ namespace ZALVALIN.CyleNoUtils.Utils.ScreenShot
             ImageConverter converter = new ImageConverter();
             // ImageConverter decodes any format GDI+ reads, not just PNG. The result is always
             // re-saved as PNG.
-            Image snapshot = (Image)converter.ConvertFrom(screenShotBytes);
-
-            Bitmap bm_dest = new Bitmap(snapshot);
-
-            bm_dest.Save(path + Path.DirectorySeparatorChar + fileName,
-                        ImageFormat.Png);
+            using (Image snapshot = (Image)converter.ConvertFrom(screenShotBytes))
+            using (Bitmap bm_dest = new Bitmap(snapshot))
+            {
+                bm_dest.Save(path + Path.DirectorySeparatorChar + fileName,
+                            ImageFormat.Png);
+            }
         }
 
         public static string ImageToBase64(Image image, System.Drawing.Imaging.ImageFormat format)
