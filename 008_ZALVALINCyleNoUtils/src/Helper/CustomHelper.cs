@@ -128,9 +128,8 @@ namespace ZALVALIN.CyleNoUtils.Helper
             double bytesSent = 0d;
             try
             {
-                // Unboxing needs a boxed long, else it throws and 0 is returned; the uint cast
-                // keeps only the low 32 bits.
-                bytesSent = ((uint)(long)value) / 1024.0;
+                // Unboxing needs a boxed long, else it throws and 0 is returned.
+                bytesSent = ((long)value) / 1024.0;
             }
             catch (Exception)
             {
@@ -145,7 +144,7 @@ namespace ZALVALIN.CyleNoUtils.Helper
            lpSectorsPerCluster, out uint lpBytesPerSector, out uint lpNumberOfFreeClusters, out uint
            lpTotalNumberOfClusters);
 
-        [DllImport("kernel32.dll")]
+        [DllImport("kernel32.dll", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.U4)]
         static extern uint GetCompressedFileSizeW([In, MarshalAs(UnmanagedType.LPWStr)] string lpFileName,
    [Out, MarshalAs(UnmanagedType.U4)] out uint lpFileSizeHigh);
@@ -160,6 +159,7 @@ namespace ZALVALIN.CyleNoUtils.Helper
             // Gives the allocated size of compressed or sparse files, split into low and high
             // 32-bit halves.
             uint losize = GetCompressedFileSizeW(file, out hosize);
+            if (losize == 0xFFFFFFFF && Marshal.GetLastWin32Error() != 0) throw new Win32Exception();
             long size;
             size = (long)hosize << 32 | losize;
             // Rounds up to whole clusters, e.g. 5000 bytes with 4096-byte clusters gives 8192.
