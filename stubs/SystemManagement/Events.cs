@@ -173,9 +173,8 @@ namespace System.Management
 
         /// <summary>
         /// Mono keeps a key's values in one cache per process, read from its values.xml when the key is
-        /// first opened and kept while any handle to it stays open (RegistryUtil.GetValue never closes
-        /// its key): reloading that cache from the file lets this poll, and every later read in this
-        /// process, see values another process wrote.
+        /// first opened and kept while any handle to it stays open: reloading that cache from the file
+        /// lets this poll, and every later read in this process, see values another process wrote.
         /// </summary>
         private static void Reload(RegistryKey key)
         {

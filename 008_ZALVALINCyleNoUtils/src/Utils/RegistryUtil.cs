@@ -16,11 +16,11 @@ namespace ZALVALIN.CyleNoUtils.Utils
             {
                 // Chooses the 64-bit view on a 64-bit OS so a 32-bit process reads the same keys
                 // as native tools instead of the redirected view.
-                RegistryKey registryBase = RegistryKey.OpenBaseKey(hive, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
-
-                RegistryKey registry = registryBase.OpenSubKey(registryKey);
-
-                return registry.GetValue(registryValue);
+                using (RegistryKey registryBase = RegistryKey.OpenBaseKey(hive, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32))
+                using (RegistryKey registry = registryBase.OpenSubKey(registryKey))
+                {
+                    return registry.GetValue(registryValue);
+                }
             }
             catch
             {
@@ -30,22 +30,24 @@ namespace ZALVALIN.CyleNoUtils.Utils
 
         public static void SetValue(RegistryHive hive, string registryKey, string registryValueName, string registryValue)
         {
-            RegistryKey registryBase = RegistryKey.OpenBaseKey(hive, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
+            using (RegistryKey registryBase = RegistryKey.OpenBaseKey(hive, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32))
             // CreateSubKey opens the key if it exists and creates the whole path if not, so writes
             // never fail for a missing key.
-            RegistryKey registry = registryBase.CreateSubKey(registryKey);
-
-            registry.SetValue(registryValueName, registryValue);
+            using (RegistryKey registry = registryBase.CreateSubKey(registryKey))
+            {
+                registry.SetValue(registryValueName, registryValue);
+            }
         }
 
         public static void SetValue(RegistryHive hive, string registryKey, string registryValueName, int registryValue)
         {
-            RegistryKey registryBase = RegistryKey.OpenBaseKey(hive, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
-            RegistryKey registry = registryBase.CreateSubKey(registryKey);
-
-            // Stored explicitly as DWord. Without the kind, an int would still be stored as DWord,
-            // but stating it keeps the type fixed.
-            registry.SetValue(registryValueName, registryValue, RegistryValueKind.DWord);
+            using (RegistryKey registryBase = RegistryKey.OpenBaseKey(hive, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32))
+            using (RegistryKey registry = registryBase.CreateSubKey(registryKey))
+            {
+                // Stored explicitly as DWord. Without the kind, an int would still be stored as DWord,
+                // but stating it keeps the type fixed.
+                registry.SetValue(registryValueName, registryValue, RegistryValueKind.DWord);
+            }
         }
     }
 }
