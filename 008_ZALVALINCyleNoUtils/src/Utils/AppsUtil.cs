@@ -213,34 +213,37 @@ namespace ZALVALIN.CyleNoUtils.Utils
 
                         if (!string.IsNullOrEmpty(iconPath))
                         {
-                            var img = Image.FromFile(iconPath);
-                            var bitmap = new Bitmap(img);
-
-                            // Fully transparent pixels are filled with the tile background color,
-                            // so the icon shows on its tile color.
-                            for (int y = 0; y < bitmap.Height; ++y)
+                            using (var img = Image.FromFile(iconPath))
+                            using (var bitmap = new Bitmap(img))
                             {
-                                for (int x = 0; x < bitmap.Width; ++x)
+                                // Fully transparent pixels are filled with the tile background color,
+                                // so the icon shows on its tile color.
+                                for (int y = 0; y < bitmap.Height; ++y)
                                 {
-                                    if (bitmap.GetPixel(x, y).A == 0)
+                                    for (int x = 0; x < bitmap.Width; ++x)
                                     {
-                                        // For StoreIcon, application may be null when the manifest
-                                        // lists no applications; that throws here and is caught.
-                                        bitmap.SetPixel(x, y, ColorTranslator.FromHtml(application.VisualElements.BackgroundColor));
+                                        if (bitmap.GetPixel(x, y).A == 0)
+                                        {
+                                            // For StoreIcon, application may be null when the manifest
+                                            // lists no applications; that throws here and is caught.
+                                            bitmap.SetPixel(x, y, ColorTranslator.FromHtml(application.VisualElements.BackgroundColor));
+                                        }
                                     }
                                 }
-                            }
 
-                            var converter = new ImageConverter();
-                            iconArray = (byte[])converter.ConvertTo(bitmap, typeof(byte[]));
+                                var converter = new ImageConverter();
+                                iconArray = (byte[])converter.ConvertTo(bitmap, typeof(byte[]));
+                            }
                         }
                         else
                         {
                             // Uses the embedded default icon when no logo file is found.
-                            var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("CyleNoUtils.Assets.DefaultAppIcon.png");
-                            var bitmap = new Bitmap(stream);
-                            var converter = new ImageConverter();
-                            iconArray = (byte[])converter.ConvertTo(bitmap, typeof(byte[]));
+                            using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("CyleNoUtils.Assets.DefaultAppIcon.png"))
+                            using (var bitmap = new Bitmap(stream))
+                            {
+                                var converter = new ImageConverter();
+                                iconArray = (byte[])converter.ConvertTo(bitmap, typeof(byte[]));
+                            }
                         }
                     }
                     catch
@@ -250,10 +253,12 @@ namespace ZALVALIN.CyleNoUtils.Utils
                 }
                 else
                 {
-                    var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("CyleNoUtils.Assets.DefaultAppIcon.png");
-                    var bitmap = new Bitmap(stream);
-                    var converter = new ImageConverter();
-                    iconArray = (byte[])converter.ConvertTo(bitmap, typeof(byte[]));
+                    using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("CyleNoUtils.Assets.DefaultAppIcon.png"))
+                    using (var bitmap = new Bitmap(stream))
+                    {
+                        var converter = new ImageConverter();
+                        iconArray = (byte[])converter.ConvertTo(bitmap, typeof(byte[]));
+                    }
                 }
             }
 
@@ -316,6 +321,10 @@ namespace ZALVALIN.CyleNoUtils.Utils
 
             var defaultScale = "scale-100";
             localization = localization ?? string.Empty;
+            if (logoFileName == null)
+            {
+                return foundPath;
+            }
 
             var fileInfo = new FileInfo(Path.Combine(dir, logoFileName));
             logoFileName = fileInfo.Name;
