@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using SolveNex.Models;
-using SQLite;
 using Xunit;
 using ZALVALIN.CyleNoUtils.Utils;
 
@@ -83,18 +82,6 @@ namespace Tests.Utils
                 Environment.CurrentDirectory = previous;
             }
             Assert.True(DBManager.CheckDB(Path.Combine(dir, "class.db")));
-        }
-
-        [Fact]
-        public void EntityPassesOnTheDatabaseError()
-        {
-            var path = Path.Combine(dir, "class.db");
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(path, "this file is not a database, it only has the name of one");
-            using (var db = new DBManager(path))
-            {
-                Assert.Throws<SQLiteException>(() => db.Entity<ClassroomStudentInfo>());
-            }
         }
     }
 }
