@@ -7,16 +7,26 @@ namespace Tests.Utils
 {
     public class CryptoTests
     {
+        private static readonly byte[] Key = Encoding.UTF8.GetBytes("0123456789abcdef");
+        private static readonly byte[] IV = Encoding.UTF8.GetBytes("fedcba9876543210");
+
         [Fact]
-        public void AesManagerTextEncryptedInCfbIsReadBackByTheCfbDecryptor()
+        public void AesManagerTextIsReadBackByItsOwnDecryptor()
         {
-            var key = Encoding.UTF8.GetBytes("0123456789abcdef");
-            var iv = Encoding.UTF8.GetBytes("fedcba9876543210");
+            var cipher = AESManager.EncryptStringToBytes_AES("Ödev: sayfa 12", Key, IV);
 
-            var cipher = AESManager.EncryptStringToBytes_AES("Ödev: sayfa 12", key, iv);
-            var plain = new AESManager().DecryptByteFromBytes_AES(cipher, key, iv, CipherMode.CFB, PaddingMode.PKCS7);
+            Assert.Equal("Ödev: sayfa 12", AESManager.DecryptStringFromBytes_AES(cipher, Key, IV));
+        }
 
-            Assert.Equal("Ödev: sayfa 12", Encoding.UTF8.GetString(plain));
+        [Theory]
+        [InlineData("sayfa 12, satır 3\0\0")]
+        [InlineData("\0\0\0")]
+        public void AesManagerBytesKeepTheirTrailingZeros(string text)
+        {
+            var cipher = AESManager.EncryptStringToBytes_AES(text, Key, IV);
+
+            Assert.Equal(Encoding.UTF8.GetBytes(text), AESManager.DecryptByteFromBytes_AES(cipher, Key, IV));
+            Assert.Equal(Encoding.UTF8.GetBytes(text), new AESManager().DecryptByteFromBytes_AES(cipher, Key, IV, CipherMode.CBC, PaddingMode.PKCS7));
         }
 
         [Fact]

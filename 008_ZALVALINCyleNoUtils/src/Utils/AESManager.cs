@@ -12,8 +12,8 @@ namespace ZALVALIN.CyleNoUtils.Utils
     public class AESManager
     {
         /// <summary>
-        /// Encrypts the string as UTF-8 text using CFB mode with PKCS7 padding; throws on a null or
-        /// empty string, key or IV.
+        /// Encrypts the string as UTF-8 text using CBC mode with PKCS7 padding, as the decrypt
+        /// methods below read it; throws on a null or empty string, key or IV.
         /// </summary>
         public static byte[] EncryptStringToBytes_AES(string plainText, byte[] Key, byte[] IV)
         {
@@ -40,9 +40,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
                 rijAlg = new RijndaelManaged();
                 rijAlg.Key = Key;
                 rijAlg.IV = IV;
-                // The decrypt methods below use CBC, so their output is only readable with a
-                // decryptor set to the same mode.
-                rijAlg.Mode = CipherMode.CFB;
+                rijAlg.Mode = CipherMode.CBC;
                 rijAlg.Padding = PaddingMode.PKCS7;
 
                 // Create an encryptor to perform the stream transform.
@@ -139,8 +137,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
         }
 
         /// <summary>
-        /// Decrypts CBC/PKCS7 ciphertext into bytes, then strips trailing zero bytes from the
-        /// output buffer.
+        /// Decrypts CBC/PKCS7 ciphertext into bytes, without the padding.
         /// </summary>
         public static byte[] DecryptByteFromBytes_AES(byte[] cipherText, byte[] Key, byte[] IV)
         {
@@ -163,6 +160,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
             // Declare the buffer used to hold
             // the decrypted bytes.
             byte[] plaintext = null;
+            int length = 0;
 
             try
             {
@@ -180,10 +178,11 @@ namespace ZALVALIN.CyleNoUtils.Utils
                 msDecrypt = new MemoryStream(cipherText);
                 csDecrypt = new CryptoStream(msDecrypt, decryptor, CryptoStreamMode.Read);
                 // The buffer is sized to the ciphertext, which is always at least as long as the
-                // unpadded plaintext, so the unused tail stays zero.
+                // unpadded plaintext, so one read takes all of it.
                 plaintext = new byte[cipherText.Length];
-                // Read the decrypted bytes from the decrypting stream.
-                csDecrypt.Read(plaintext, 0, plaintext.Length);
+                // Read the decrypted bytes from the decrypting stream; the count excludes the
+                // padding the decryptor removed.
+                length = csDecrypt.Read(plaintext, 0, plaintext.Length);
             }
             finally
             {
@@ -198,26 +197,17 @@ namespace ZALVALIN.CyleNoUtils.Utils
                     rijAlg.Clear();
             }
 
-            // Scans back from the end past zero bytes, so plaintext that really ends in 0x00 loses
-            // those bytes; for example, a 16-byte buffer holding 5 data bytes yields a 5-byte
-            // result.
-            int i = plaintext.Length - 1;
-            // If every byte is zero, i drops below 0 and plaintext[-1] throws
-            // IndexOutOfRangeException.
-            while (plaintext[i] == 0)
-            {
-                --i;
-            }
+            // Keeps exactly the bytes read, so plaintext that really ends in 0x00 keeps them; for
+            // example, a 16-byte buffer holding 5 data bytes yields a 5-byte result.
+            byte[] temp = new byte[length];
 
-            byte[] temp = new byte[i + 1];
-
-            Array.Copy(plaintext, temp, i + 1);
+            Array.Copy(plaintext, temp, length);
             return temp;
         }
 
         /// <summary>
         /// Instance overload that lets the caller choose the cipher mode and padding; it otherwise
-        /// follows the same read-then-trim steps as the static version.
+        /// follows the same read steps as the static version.
         /// </summary>
         public byte[] DecryptByteFromBytes_AES(byte[] cipherText, byte[] Key, byte[] IV, CipherMode cm, PaddingMode pm)
         {
@@ -240,6 +230,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
             // Declare the buffer used to hold
             // the decrypted bytes.
             byte[] plaintext = null;
+            int length = 0;
 
             try
             {
@@ -258,7 +249,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
                 csDecrypt = new CryptoStream(msDecrypt, decryptor, CryptoStreamMode.Read);
                 plaintext = new byte[cipherText.Length];
                 // Read the decrypted bytes from the decrypting stream.
-                csDecrypt.Read(plaintext, 0, plaintext.Length);
+                length = csDecrypt.Read(plaintext, 0, plaintext.Length);
             }
             finally
             {
@@ -273,10 +264,10 @@ namespace ZALVALIN.CyleNoUtils.Utils
                     rijAlg.Clear();
             }
 
-            // Same trailing-zero trim; with PaddingMode.Zeros this is what removes the padding,
-            // and an all-zero buffer throws here.
-            int i = plaintext.Length - 1;
-            while (plaintext[i] == 0)
+            // Only PaddingMode.Zeros leaves its padding in what is read, so only then are trailing
+            // zero bytes trimmed.
+            int i = length - 1;
+            while (pm == PaddingMode.Zeros && i >= 0 && plaintext[i] == 0)
             {
                 --i;
             }
