@@ -37,10 +37,17 @@ namespace ZALVALIN.CyleNoUtils.Utils
             RegistryKey registry = registryBase.OpenSubKey(@"SOFTWARE\MICROSOFT\WINDOWS NT\CURRENTVERSION");
 
 
-            // Windows 10 and later still report "6.3" in CurrentVersion, so they are classified as
-            // WIN8_1 here.
+            // Windows 10 and later still report "6.3" in CurrentVersion; they are told by
+            // CurrentMajorVersionNumber (10 on Windows 10 and 11), which older versions lack.
             var osName = (string)registry?.GetValue("CurrentVersion");
+            var majorVersion = registry?.GetValue("CurrentMajorVersionNumber");
+            registry?.Close();
+            registryBase.Close();
 
+            if (majorVersion is int major && major >= 10)
+            {
+                return ZALVALIN.SolveNex.Models.OSVersion.WIN10;
+            }
 
             if (osName == "6.1")
             {
@@ -186,18 +193,18 @@ namespace ZALVALIN.CyleNoUtils.Utils
             string macAdress = null;
 
             // Prefers Wi-Fi, then Ethernet. GetPhysicalAddress never returns null, so the first
-            // interface of a matching type is taken even if it is down or has an empty address.
+            // interface of a matching type with a non-empty address is taken, even if it is down.
             foreach (System.Net.NetworkInformation.NetworkInterface nic in
                      System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
             {
                 if (nic.NetworkInterfaceType == System.Net.NetworkInformation.NetworkInterfaceType.Wireless80211)
                 {
                     macAdress = nic.GetPhysicalAddress().ToString();
-                    if (macAdress != null) break;
+                    if (!string.IsNullOrEmpty(macAdress)) break;
                 }
             }
 
-            if (macAdress == null)
+            if (string.IsNullOrEmpty(macAdress))
             {
                 foreach (System.Net.NetworkInformation.NetworkInterface nic in
                          System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
@@ -205,12 +212,12 @@ namespace ZALVALIN.CyleNoUtils.Utils
                     if (nic.NetworkInterfaceType == System.Net.NetworkInformation.NetworkInterfaceType.Ethernet)
                     {
                         macAdress = nic.GetPhysicalAddress().ToString();
-                        if (macAdress != null) break;
+                        if (!string.IsNullOrEmpty(macAdress)) break;
                     }
                 }
             }
 
-            if (macAdress == null)
+            if (string.IsNullOrEmpty(macAdress))
             {
                 macAdress = string.Empty;
             }
