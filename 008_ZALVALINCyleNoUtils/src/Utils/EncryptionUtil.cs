@@ -170,8 +170,16 @@ namespace ZALVALIN.CyleNoUtils.Utils
             };
 
             ICryptoTransform ICTransform = reverseDecryptorProvider.CreateDecryptor();
-            byte[] fromDecryptedBuffer = ICTransform.TransformFinalBlock(fromEncryptedBuffer, 0, fromEncryptedBuffer.Length);
-            reverseDecryptorProvider.Clear();
+            byte[] fromDecryptedBuffer;
+            try
+            {
+                fromDecryptedBuffer = ICTransform.TransformFinalBlock(fromEncryptedBuffer, 0, fromEncryptedBuffer.Length);
+            }
+            finally
+            {
+                ICTransform.Dispose();
+                reverseDecryptorProvider.Clear();
+            }
             return fromDecryptedBuffer;
         }
 
