@@ -47,9 +47,12 @@ namespace ZALVALIN.CyleNoUtils.Utils
 
         public static void SwitchToProcess(string processName)
         {
-            // The processName argument is ignored. This call hides the window found by class and
-            // title, with nCmdShow 0 meaning SW_HIDE.
+            // Hides the Start menu window, found by class and title, with nCmdShow 0 meaning
+            // SW_HIDE, then brings the first process of that name (no ".exe") to the front.
             ShowWindow(FindWindow("DV2ControlHost","Start menu"), 0);
+            Process[] processes = Process.GetProcessesByName(processName);
+            if (processes.Length > 0)
+                SwitchToProcess(processes[0]);
         }
         /// <summary>
         /// SwitchToThisWindow is called before SetForegroundWindow, which Windows can refuse for a
