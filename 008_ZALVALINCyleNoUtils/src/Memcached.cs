@@ -15,16 +15,20 @@ namespace ZALVALIN.CyleNoUtils
     {
         private MemcachedClient mc; //client object
         private static Memcached memcached; //Memcached object : added singleton design
+        private static readonly object instanceLock = new object();
 
         private Memcached() { }
 
         public static Memcached GetInstance()
         {
-            // Not locked, so two threads arriving together can each build an instance.
-            if (memcached == null)
+            // Locked, so two threads arriving together build and configure one instance.
+            lock (instanceLock)
             {
-                memcached = new Memcached();
-                memcached.GetMemcachedClient();
+                if (memcached == null)
+                {
+                    memcached = new Memcached();
+                    memcached.GetMemcachedClient();
+                }
             }
             
             return memcached;
@@ -85,8 +89,9 @@ namespace ZALVALIN.CyleNoUtils
         {
             try
             {
-                // Unlike the other members, this does not check MemcachedDisable and queries the
-                // servers even when caching is switched off.
+                if (MemcachedDisable)
+                    return null;
+
                 Hashtable ht = memcached.GetMemcachedClient().GetMultiple(keys.ToArray());
 
                 return ht;
