@@ -550,7 +550,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
                     {
                         propertyType = "datetime";
                     }
-                    else if (propertyType.GetType().MemberType.GetType().IsEnum)
+                    else if (((PropertyInfo)property).PropertyType.IsEnum)
                     {
                         propertyType = "integer";
                     }
