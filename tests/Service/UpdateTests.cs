@@ -153,6 +153,22 @@ namespace Tests.Service
         }
 
         [Fact]
+        public void DownloadInterruptedOverAnHourAgoIsDownloadedAgainAndInstalled()
+        {
+            AddPackage("app-1.0.msi", "1.0.0", "{11111111-0000-0000-0000-000000000001}");
+            var listed = server.CurrentApps().Single();
+            listed.Status = UpdateStatus.Downloading;
+            listed.UpdateStartDateUtc = DateTime.UtcNow.AddHours(-2);
+            UpdateUtil.UpdateOrInsertUpdateItem(listed);
+
+            UpdateUtil.CheckForUpdates(CyleNoStatus.CyleNoNotAvailable);
+
+            Assert.Equal(1, Downloads());
+            Assert.Equal(UpdateStatus.Succeeded, Assert.Single(DbItems()).Status);
+            Assert.Equal(new Version(1, 0, 0), MSIHelper.GetInstalledMSIVersionByUpgradeCode(AppUpgradeCode));
+        }
+
+        [Fact]
         public void FailedInstallIsReportedAndDownloadedAgainAtTheNextCheck()
         {
             // No ProductCode: msiexec refuses the package, so nothing gets installed.

@@ -94,6 +94,8 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
                                             if (DateTime.UtcNow.Subtract(dbItem.UpdateStartDateUtc).CompareTo(new TimeSpan(1, 0, 0)) >= 0)
                                             {
                                                 Logger.Log($"ReDownloading {updateItem.Name} v{dbItem.Version} because of install or download start date is out of date updateStartDate={dbItem.UpdateStartDateUtc}");
+                                                dbItem.Status = UpdateStatus.Failed;
+                                                UpdateOrInsertUpdateItem(dbItem);
                                                 DownloadAndUpdateItem(updateItem, currentCyleNoStatus);
                                                 hasNewUpdate = true;
                                             }
@@ -197,6 +199,7 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
             {
                 string downloadedFile = Guid.NewGuid().ToString();
                 string localFilePath = Path.GetTempPath() + downloadedFile + ".msi";
+                updateItem.UpdateStartDateUtc = DateTime.UtcNow;
                 updateItem.Status = UpdateStatus.Downloading;
                 UpdateOrInsertUpdateItem(updateItem);
                 Logger.Log("Download started-" + updateItem.Name + "_v" + updateItem.Version);
