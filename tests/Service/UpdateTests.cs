@@ -104,7 +104,8 @@ namespace Tests.Service
 
             TriggerEvents.UpdateNetworkStatusAsync();
 
-            for (var i = 0; i < 100 && !ReportedStatuses().Contains(UpdateStatus.Succeeded); i++)
+            // The checker runs once the check and the round of all statuses are done.
+            for (var i = 0; i < 100 && !Initializer.UpdateChecker.IsRunning; i++)
                 Thread.Sleep(100);
             Assert.True(SystemManager.CurrentSettings.IsCyleNoServerAvailable);
             Assert.True(Initializer.UpdateChecker.IsRunning);
