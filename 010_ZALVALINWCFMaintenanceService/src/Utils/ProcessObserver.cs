@@ -100,8 +100,9 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
 
             Logger.Log("Process Observations Started: " + processName);
 
-            // The list is changed from WMI event threads and from callers without locking.
-            processObserveInfos.Add(observeInfo);
+            // The list is changed from WMI event threads and from callers, so each use of it locks it.
+            lock (processObserveInfos)
+                processObserveInfos.Add(observeInfo);
         }
 
         private static string EscapeWqlValue(string value)
@@ -116,19 +117,26 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
         public static void StopAllObservations()
         {
             // Works on a copy because StopObserving removes entries from the list.
-            StopObserving(processObserveInfos.ToList());
+            List<ProcessObserveInfo> observeInfosToStop;
+            lock (processObserveInfos)
+                observeInfosToStop = processObserveInfos.ToList();
+            StopObserving(observeInfosToStop);
         }
 
         public static void StopObservingProcess(string processName)
         {
-            var observeInfosToStop = processObserveInfos.Where(o => o.ProcessName == processName).ToList();
+            List<ProcessObserveInfo> observeInfosToStop;
+            lock (processObserveInfos)
+                observeInfosToStop = processObserveInfos.Where(o => o.ProcessName == processName).ToList();
 
             StopObserving(observeInfosToStop);
         }
 
         public static void StopObservingProcess(string processName, ProcessEventType eventType)
         {
-            var observeInfosToStop = processObserveInfos.Where(o => o.ProcessName == processName && o.ProcessEventType == eventType).ToList();
+            List<ProcessObserveInfo> observeInfosToStop;
+            lock (processObserveInfos)
+                observeInfosToStop = processObserveInfos.Where(o => o.ProcessName == processName && o.ProcessEventType == eventType).ToList();
 
             StopObserving(observeInfosToStop);
         }
@@ -141,7 +149,8 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
                 {
                     observeInfo.ProcessWatcher.Stop();
                     observeInfo.ProcessWatcher.Dispose();
-                    processObserveInfos.Remove(observeInfo);
+                    lock (processObserveInfos)
+                        processObserveInfos.Remove(observeInfo);
                     Logger.Log($"Process Observation Stopped: {observeInfo.ProcessName} - Event Type: {observeInfo.ProcessEventType}");
                 }
                 catch { }
