@@ -150,4 +150,22 @@ namespace Tests.Service
             }
         }
     }
+
+    /// <summary>A console already running when the service starts: the service set no start dates for it.</summary>
+    public class WatchdogOfRunningConsoleTests
+    {
+        [Fact]
+        public void ConsoleRunningBeforeTheServiceIsStartedAgainWhenKilled()
+        {
+            using (var console = Process.Start(Path.Combine("CyleNoConsole", "CyleNoConsole.exe")))
+            using (var service = new RunningService())
+            {
+                Assert.Empty(service.ConsolesStarted());
+                var offset = service.Log.Length;
+                console.Kill();
+
+                service.WaitForLog(log => log.Contains("Process Started: CyleNoConsole"), offset);
+            }
+        }
+    }
 }
