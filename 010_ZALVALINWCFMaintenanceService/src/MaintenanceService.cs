@@ -200,6 +200,7 @@ namespace ZALVALIN.WCFMaintenanceService
             catch (Exception ex)
             {
                 //No need to show to end user.
+                return string.Empty;
             }
             DenyApp(policyRuleXmlPath);
             return policyRuleXmlPath;
