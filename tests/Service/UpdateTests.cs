@@ -104,7 +104,8 @@ namespace Tests.Service
 
             TriggerEvents.UpdateNetworkStatusAsync();
 
-            for (var i = 0; i < 100 && !ReportedStatuses().Contains(UpdateStatus.Succeeded); i++)
+            // The checker runs once the check and the round of all statuses are done.
+            for (var i = 0; i < 100 && !Initializer.UpdateChecker.IsRunning; i++)
                 Thread.Sleep(100);
             Assert.True(SystemManager.CurrentSettings.IsCyleNoServerAvailable);
             Assert.True(Initializer.UpdateChecker.IsRunning);
@@ -150,6 +151,22 @@ namespace Tests.Service
             Assert.Equal(0, Downloads());
             Assert.Equal(UpdateStatus.Succeeded, Assert.Single(DbItems()).Status);
             Assert.Equal(new[] { UpdateStatus.Succeeded }, ReportedStatuses());
+        }
+
+        [Fact]
+        public void DownloadInterruptedOverAnHourAgoIsDownloadedAgainAndInstalled()
+        {
+            AddPackage("app-1.0.msi", "1.0.0", "{11111111-0000-0000-0000-000000000001}");
+            var listed = server.CurrentApps().Single();
+            listed.Status = UpdateStatus.Downloading;
+            listed.UpdateStartDateUtc = DateTime.UtcNow.AddHours(-2);
+            UpdateUtil.UpdateOrInsertUpdateItem(listed);
+
+            UpdateUtil.CheckForUpdates(CyleNoStatus.CyleNoNotAvailable);
+
+            Assert.Equal(1, Downloads());
+            Assert.Equal(UpdateStatus.Succeeded, Assert.Single(DbItems()).Status);
+            Assert.Equal(new Version(1, 0, 0), MSIHelper.GetInstalledMSIVersionByUpgradeCode(AppUpgradeCode));
         }
 
         [Fact]
