@@ -20,7 +20,9 @@ namespace EvveRel
         private IPEndPoint ipEndPoint;
         private IPAddress ipAddress;
         private int port;
+        [ThreadStatic]
         public static bool newFile = false;
+        private static readonly object progressLock = new object();
         public static List<SolveNex.Models.ReceiveFileProgressData> ReceiveFileProgressDataList { get; set; }
 
         public event SocketReceiveHandler messageReceived;
@@ -125,14 +127,22 @@ namespace EvveRel
             {
                 // Get the socket that handles the client request
                 listener = (Socket)ar.AsyncState;
-                handler = listener.EndAccept(ar);
-                handler.NoDelay = false;
+                try
+                {
+                    handler = listener.EndAccept(ar);
+                    handler.NoDelay = false;
 
-                //Receiver
-                FTStateObject state = new FTStateObject();
-                state.workSocket = handler;
+                    //Receiver
+                    FTStateObject state = new FTStateObject();
+                    state.workSocket = handler;
 
-                handler.BeginReceive(state.buffer, 0, FTStateObject.BufferSize, 0, new AsyncCallback(ReceiveCallback), state);
+                    handler.BeginReceive(state.buffer, 0, FTStateObject.BufferSize, 0, new AsyncCallback(ReceiveCallback), state);
+                }
+                catch (SocketException ex)
+                {
+                    // One connection failed: report it and keep accepting the others
+                    ErrorCallback(ex);
+                }
 
 
                 // Continue listening for clients
@@ -154,9 +164,12 @@ namespace EvveRel
         {
             try
             {
-                if(ReceiveFileProgressDataList==null)
+                lock (progressLock)
                 {
-                    ReceiveFileProgressDataList = new List<SolveNex.Models.ReceiveFileProgressData>();
+                    if(ReceiveFileProgressDataList==null)
+                    {
+                        ReceiveFileProgressDataList = new List<SolveNex.Models.ReceiveFileProgressData>();
+                    }
                 }
                 FTStateObject state = (FTStateObject)ar.AsyncState;
                 Socket handler = state.workSocket;
@@ -167,17 +180,20 @@ namespace EvveRel
                 if (bytesRead > 0)
                 {
                     var fileProgressData = new SolveNex.Models.ReceiveFileProgressData();
-                    if(state.receiveFileProcessId!=null)
+                    lock (progressLock)
                     {
-                        fileProgressData = ReceiveFileProgressDataList.Where(pd => pd.ReceivingProcessId == state.receiveFileProcessId).FirstOrDefault();
-                        newFile = false;
-                    }
-                    else
-                    {
-                        fileProgressData.ReceivingProcessId = Guid.NewGuid().ToString().Replace("-", "");
-                        state.receiveFileProcessId = fileProgressData.ReceivingProcessId;
-                        ReceiveFileProgressDataList.Add(fileProgressData);
-                        newFile = true;
+                        if(state.receiveFileProcessId!=null)
+                        {
+                            fileProgressData = ReceiveFileProgressDataList.Where(pd => pd.ReceivingProcessId == state.receiveFileProcessId).FirstOrDefault();
+                            newFile = false;
+                        }
+                        else
+                        {
+                            fileProgressData.ReceivingProcessId = Guid.NewGuid().ToString().Replace("-", "");
+                            state.receiveFileProcessId = fileProgressData.ReceivingProcessId;
+                            ReceiveFileProgressDataList.Add(fileProgressData);
+                            newFile = true;
+                        }
                     }
 
                     if (state.fileSize == 0)
@@ -236,11 +252,14 @@ namespace EvveRel
                         objFile.file = state.file;
                         objFile.fileType = state.fileType;
                         objFile.fileName = state.fileName;
-                        if (ReceiveFileProgressDataList.Contains(fileProgressData))
+                        lock (progressLock)
                         {
-                            ReceiveFileProgressDataList.Remove(fileProgressData);
-                            state.receiveFileProcessId = null;
-                            newFile = true;
+                            if (ReceiveFileProgressDataList.Contains(fileProgressData))
+                            {
+                                ReceiveFileProgressDataList.Remove(fileProgressData);
+                                state.receiveFileProcessId = null;
+                                newFile = true;
+                            }
                         }
                         if (messageReceived != null)
                         {

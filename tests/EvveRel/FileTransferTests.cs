@@ -99,5 +99,46 @@ namespace Tests.EvveRel
             var socketError = Assert.IsType<SocketException>(error);
             Assert.Equal(SocketError.ConnectionRefused, socketError.SocketErrorCode);
         }
+
+        [Fact]
+        public void TwoClientsSendingAtOnceAllArrive()
+        {
+            File.WriteAllBytes(Path.Combine(dir, "page.bin"), new byte[200000]);
+            var server = new FileTransferServer();
+            int received = 0;
+            Exception error = null;
+            server.messageReceived += (s, file) => Interlocked.Increment(ref received);
+            server.OnError += (s, ex) => error = error ?? ex;
+            server.Init(47108);
+            server.StartServer();
+            server.StartListening();
+            try
+            {
+                // Each client sends the file 20 times, one connection each.
+                ThreadStart send = () =>
+                {
+                    for (int i = 0; i < 20; i++)
+                    {
+                        var client = new FileTransferClient();
+                        client.ConnecttoServer(IPAddress.Loopback, 47108);
+                        client.SendFile(dir, "page.bin");
+                        client.Disconnect();
+                    }
+                };
+                var first = new Thread(send);
+                var second = new Thread(send);
+                first.Start();
+                second.Start();
+                first.Join();
+                second.Join();
+
+                Assert.True(SpinWait.SpinUntil(() => received == 40 || error != null, 10000), "only " + received + " of 40 files received");
+                Assert.Null(error);
+            }
+            finally
+            {
+                server.StopListening();
+            }
+        }
     }
 }
