@@ -13,7 +13,9 @@ namespace EvveRel
         private Socket senderSock;
         private bool waitData;
         public delegate void SocketReceiveHandler(object sender, string e);
+        public delegate void SocketReceiveErrorHandler(Exception ex);
         public event SocketReceiveHandler messageReceived;
+        public event SocketReceiveErrorHandler OnError;
 
         /// <summary>
         /// Connect to server with ip.
@@ -33,9 +35,12 @@ namespace EvveRel
                 senderSock.NoDelay = false;
                 senderSock.Connect(endPoint);
             }
-            catch
+            catch (Exception ex)
             {
-
+                if (OnError != null)
+                {
+                    OnError(ex);
+                }
             }
         }
 
@@ -58,9 +63,12 @@ namespace EvveRel
                 senderSock.NoDelay = false;
                 senderSock.Connect(endPoint);
             }
-            catch
+            catch (Exception ex)
             {
-
+                if (OnError != null)
+                {
+                    OnError(ex);
+                }
             }
         }
 
@@ -89,8 +97,12 @@ namespace EvveRel
                     senderSock.Connect(endPoint);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                if (OnError != null)
+                {
+                    OnError(ex);
+                }
             }
         }
 
@@ -139,9 +151,12 @@ namespace EvveRel
                     ReceiveDataFromServer();
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                if (OnError != null)
+                {
+                    OnError(ex);
+                }
             }
         }
 
@@ -166,8 +181,12 @@ namespace EvveRel
                     messageReceived(this, receivedMessage);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                if (OnError != null)
+                {
+                    OnError(ex);
+                }
             }
         }
 

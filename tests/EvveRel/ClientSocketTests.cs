@@ -1,3 +1,4 @@
+using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -49,6 +50,46 @@ namespace Tests.EvveRel
                 Assert.Equal("endclass<Client Quit>", seen);
                 Assert.Equal("Success", reply);
                 client.Disconnect();
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ConnectionRefusedReachesOnError(bool byMachineName)
+        {
+            var client = new ClientSocket();
+            Exception error = null;
+            client.OnError += ex => error = ex;
+
+            if (byMachineName)
+                client.ConnecttoServerByMachineName("localhost", 47106);
+            else
+                client.ConnecttoServer(IPAddress.Loopback, 47106);
+
+            Assert.Equal(SocketError.ConnectionRefused, Assert.IsType<SocketException>(error).SocketErrorCode);
+        }
+
+        [Fact]
+        public void SendingBytesAfterDisconnectReachesOnError()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 47107);
+            listener.Start();
+            try
+            {
+                var client = new ClientSocket();
+                Exception error = null;
+                client.OnError += ex => error = ex;
+                client.ConnecttoServer(IPAddress.Loopback, 47107);
+                client.Disconnect();
+
+                client.SendMessage(Encoding.UTF8.GetBytes("endclass"));
+
+                Assert.IsType<ObjectDisposedException>(error);
             }
             finally
             {
