@@ -37,6 +37,7 @@ namespace EvveRel
             }
             catch (Exception ex)
             {
+                senderSock?.Close();
                 if (OnError != null)
                 {
                     OnError(ex);
@@ -65,6 +66,7 @@ namespace EvveRel
             }
             catch (Exception ex)
             {
+                senderSock?.Close();
                 if (OnError != null)
                 {
                     OnError(ex);
@@ -99,6 +101,7 @@ namespace EvveRel
             }
             catch (Exception ex)
             {
+                senderSock?.Close();
                 if (OnError != null)
                 {
                     OnError(ex);

@@ -39,6 +39,7 @@ namespace EvveRel
             }
             catch (Exception ex)
             {
+                senderSock?.Close();
                 if (OnError != null)
                 {
                     OnError(ex);
