@@ -222,10 +222,10 @@ namespace ZALVALIN.CyleNoUtils.Utils
                                 {
                                     for (int x = 0; x < bitmap.Width; ++x)
                                     {
-                                        if (bitmap.GetPixel(x, y).A == 0)
+                                        // For StoreIcon, application may be null when the manifest
+                                        // lists no applications; the icon then keeps its transparency.
+                                        if (application != null && bitmap.GetPixel(x, y).A == 0)
                                         {
-                                            // For StoreIcon, application may be null when the manifest
-                                            // lists no applications; that throws here and is caught.
                                             bitmap.SetPixel(x, y, ColorTranslator.FromHtml(application.VisualElements.BackgroundColor));
                                         }
                                     }
