@@ -1,5 +1,5 @@
 // Stand-in for the mapping attributes of Dapper.Contrib (package not served here).
-// Only the attributes that 007's models carry; they hold the names they are given and do nothing else.
+// Only the attributes that ZALVALIN.SolveNex.Models's models carry; they hold the names they are given and do nothing else.
 using System;
 
 namespace Dapper.Contrib.Extensions

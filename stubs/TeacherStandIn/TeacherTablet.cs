@@ -1,4 +1,4 @@
-// Stand-in for the teacher's tablet app (not in this repository), from what the smart-board app (003)
+// Stand-in for the teacher's tablet app (not in this repository), from what the smart-board app (SmartBoardCyleNo)
 // expects of it: an HTTP listener on port 8091 that serves the class to a board holding its session code
 // and takes the board's join, heartbeat and leave; and the teacher's commands sent to the board over
 // its socket (port 5017) and its HTTP listener (port 8096).

@@ -1,5 +1,5 @@
 // Stand-in for the product's update server (not in this repository), from what the maintenance
-// service (010 UpdateUtil, TriggerEvents) asks of it over HTTP:
+// service (ZALVALIN.WCFMaintenanceService UpdateUtil, TriggerEvents) asks of it over HTTP:
 //  - GET /Update/Test (header AccessCode): the availability probe;
 //  - GET /Update/GetCurrentApps/{group}?{device info}: JSON list of UpdateItem, one per application
 //    (UpgradeCode), at the highest ProductVersion among the packages in its package folder;

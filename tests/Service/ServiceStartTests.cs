@@ -11,7 +11,7 @@ namespace Tests.Service
     /// <summary>The README's start: mono-service runs CyleNoMaintenanceService.exe with the shipped config.</summary>
     public class ServiceStartTests
     {
-        // The endpoint App.config (009) declares.
+        // The endpoint CyleNoMaintenanceService's App.config declares.
         private const string Address = "http://127.0.0.1:8733/CyleNoMaintenanceService/";
         // ServiceConstants.CONFIG_PATH as Mono resolves it with MONO_IOMAP=all.
         private const string ConfigPath = "/SEBIT/CyleNoMaintenanceService/config/config.json";
