@@ -27,7 +27,7 @@ namespace EvveRel
         {
             try
             {
-                SocketPermission permission = new SocketPermission(NetworkAccess.Connect, TransportType.Tcp, "", -1);
+                SocketPermission permission = new SocketPermission(NetworkAccess.Connect, TransportType.Tcp, "", SocketPermission.AllPorts);
                 permission.Demand();
                 IPHostEntry hostInfo = Dns.GetHostEntry("");
                 IPEndPoint endPoint = new IPEndPoint(ipAddress, port);
@@ -57,7 +57,7 @@ namespace EvveRel
             {
                 IPAddress ipAddress = Dns.GetHostEntry(machineName).AddressList.Where(x => x.AddressFamily == AddressFamily.InterNetwork).FirstOrDefault();
 
-                SocketPermission permission = new SocketPermission(NetworkAccess.Connect, TransportType.Tcp, "", -1);
+                SocketPermission permission = new SocketPermission(NetworkAccess.Connect, TransportType.Tcp, "", SocketPermission.AllPorts);
                 permission.Demand();
                 IPEndPoint endPoint = new IPEndPoint(ipAddress, port);
                 senderSock = new Socket(ipAddress.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
@@ -90,7 +90,7 @@ namespace EvveRel
                 {
                     IPAddress ipAddress =IPAddress.Parse(ipinfo.IPAddress);
 
-                    SocketPermission permission = new SocketPermission(NetworkAccess.Connect, TransportType.Tcp, "", -1);
+                    SocketPermission permission = new SocketPermission(NetworkAccess.Connect, TransportType.Tcp, "", SocketPermission.AllPorts);
                     permission.Demand();
                     IPHostEntry hostInfo = Dns.GetHostEntry("");
                     IPEndPoint endPoint = new IPEndPoint(ipAddress, port);

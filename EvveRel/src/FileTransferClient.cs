@@ -28,7 +28,7 @@ namespace EvveRel
         {
             try
             {
-                SocketPermission permission = new SocketPermission(NetworkAccess.Connect, TransportType.Tcp, "", -1);
+                SocketPermission permission = new SocketPermission(NetworkAccess.Connect, TransportType.Tcp, "", SocketPermission.AllPorts);
                 permission.Demand();
                 IPHostEntry hostInfo = Dns.GetHostEntry("");
                 IPEndPoint endPoint = new IPEndPoint(ipAddress, port);
