@@ -29,7 +29,7 @@ namespace EvveRel
             {
                 SocketPermission permission = new SocketPermission(NetworkAccess.Connect, TransportType.Tcp, "", SocketPermission.AllPorts);
                 permission.Demand();
-                IPHostEntry hostInfo = Dns.GetHostEntry("");
+                Dns.GetHostEntry("");
                 IPEndPoint endPoint = new IPEndPoint(ipAddress, port);
                 senderSock = new Socket(ipAddress.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
                 senderSock.NoDelay = false;
@@ -92,7 +92,7 @@ namespace EvveRel
 
                     SocketPermission permission = new SocketPermission(NetworkAccess.Connect, TransportType.Tcp, "", SocketPermission.AllPorts);
                     permission.Demand();
-                    IPHostEntry hostInfo = Dns.GetHostEntry("");
+                    Dns.GetHostEntry("");
                     IPEndPoint endPoint = new IPEndPoint(ipAddress, port);
                     senderSock = new Socket(ipAddress.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
                     senderSock.NoDelay = false;
@@ -119,7 +119,7 @@ namespace EvveRel
             try
             {
                 byte[] msg = Encoding.UTF8.GetBytes(message + "<Client Quit>");
-                int bytesSend = senderSock.Send(msg);
+                senderSock.Send(msg);
                 if (waitData)
                 {
                     ReceiveDataFromServer();
@@ -148,7 +148,7 @@ namespace EvveRel
                 byte[] msg = new byte[payload.Length + quit.Length];
                 payload.CopyTo(msg, 0);
                 quit.CopyTo(msg, payload.Length);
-                int bytesSend = senderSock.Send(msg);
+                senderSock.Send(msg);
                 if (waitData)
                 {
                     ReceiveDataFromServer();

@@ -30,7 +30,7 @@ namespace EvveRel
             {
                 SocketPermission permission = new SocketPermission(NetworkAccess.Connect, TransportType.Tcp, "", SocketPermission.AllPorts);
                 permission.Demand();
-                IPHostEntry hostInfo = Dns.GetHostEntry("");
+                Dns.GetHostEntry("");
                 IPEndPoint endPoint = new IPEndPoint(ipAddress, port);
 
                 senderSock = new Socket(ipAddress.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
