@@ -235,8 +235,7 @@ namespace EvveRel
                     }
                     else
                     {
-                        byte[] tempStore = new byte[bytesRead];
-                        tempStore = state.buffer.Take(bytesRead).ToArray();
+                        byte[] tempStore = state.buffer.Take(bytesRead).ToArray();
                         EnsureFileCapacity(state, state.totalReceived + bytesRead);
                         tempStore.CopyTo(state.file, state.totalReceived);
                         state.totalReceived += bytesRead;
