@@ -67,7 +67,7 @@ namespace EvveRel
             }
             if (ipAddress == null)
             {
-                ipAddress = IPAddress.Parse("0.0.0.0");
+                ipAddress = IPAddress.Any;
             }
 
             ipEndPoint = new IPEndPoint(ipAddress, port);
