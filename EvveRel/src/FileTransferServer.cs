@@ -300,8 +300,8 @@ namespace EvveRel
             {
                 return;
             }
-            long grown = Math.Max((long)required, (long)state.file.Length * 2);
-            int newLength = (int)Math.Min((long)state.fileSize, grown);
+            long grown = Math.Max(required, (long)state.file.Length * 2);
+            int newLength = (int)Math.Min(state.fileSize, grown);
             Array.Resize(ref state.file, newLength);
         }
 
