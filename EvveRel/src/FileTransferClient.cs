@@ -56,10 +56,10 @@ namespace EvveRel
                 byte[] fileData = File.ReadAllBytes(Path.Combine(filePath, fileName));
                 byte[] clientData = new byte[12 + fileData.Length + fileNameByte.Length+ fileTypeNameByte.Length];
     
-                byte[] fileNameLen = BitConverter.GetBytes(fileData.Length);
+                byte[] fileDataLen = BitConverter.GetBytes(fileData.Length);
                 byte[] fileNameSize = BitConverter.GetBytes(fileNameByte.Length);
                 byte[] fileTypeSize = BitConverter.GetBytes(fileType.ToString().Length);
-                fileNameLen.CopyTo(clientData, 0);
+                fileDataLen.CopyTo(clientData, 0);
                 fileNameSize.CopyTo(clientData, 4);
                 fileTypeSize.CopyTo(clientData, 8);
                 fileNameByte.CopyTo(clientData, 12);
@@ -89,9 +89,9 @@ namespace EvveRel
                 byte[] fileData = File.ReadAllBytes(Path.Combine(filePath, fileName));
                 byte[] clientData = new byte[8 + fileData.Length + fileNameByte.Length];
 
-                byte[] fileNameLen = BitConverter.GetBytes(fileData.Length);
+                byte[] fileDataLen = BitConverter.GetBytes(fileData.Length);
                 byte[] fileNameSize = BitConverter.GetBytes(fileNameByte.Length);
-                fileNameLen.CopyTo(clientData, 0);
+                fileDataLen.CopyTo(clientData, 0);
                 fileNameSize.CopyTo(clientData, 4);
                 fileNameByte.CopyTo(clientData, 8);
                 fileData.CopyTo(clientData, 8 + fileNameByte.Length);
