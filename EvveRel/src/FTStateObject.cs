@@ -14,10 +14,10 @@ namespace EvveRel
         // Client socket.
         public Socket workSocket = null;
 
-        // Size of size of file being received
+        // Size of file being received
         public int fileSize = 0;
 
-        // Size of size of file name being received
+        // Size of file name being received
         public int fileNameSize = 0;
 
         public int fileTypeSize = 0;
