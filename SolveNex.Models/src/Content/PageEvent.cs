@@ -8,13 +8,10 @@ namespace SolveNex.Models.Content
         public string PageId { get; set; }
         public string EventId { get; set; }
 
-        /// <summary>
-        /// The second argument is stored as PageId.
-        /// </summary>
-        public PageEvent(string eventId, string widgetId)
+        public PageEvent(string eventId, string pageId)
         {
             EventId = eventId;
-            PageId = widgetId;
+            PageId = pageId;
         }
 
         public PageEvent(Page page, Event eventt)
