@@ -1,8 +1,7 @@
 namespace SolveNex.Models.Update
 {
     /// <summary>
-    /// The type is named UpdateStatus even though the file is named DownloadStatus. Values run in
-    /// lifecycle order from Added to the install result.
+    /// Values run in lifecycle order from Added to the install result.
     /// </summary>
     public enum UpdateStatus
     {
