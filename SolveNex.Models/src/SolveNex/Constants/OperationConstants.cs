@@ -376,14 +376,12 @@ namespace SolveNex.Constants
         /// </summary>
         public static List<string> GetAllowedCommonOperations()
         {
-            var allowedCommonOperations = new List<string>()
+            return new List<string>()
             {
                  APP_OPERATION_GET_TEACHER_APPVERSION,
                  APP_OPERATION_GET_SYSTEM_INFO,
                  CLIENT_OPERATION_GET_ALL_APP
             };
-
-            return allowedCommonOperations;
         }
         /// <summary>
         /// Commands a student device may call over the websocket; returned in ordinal sorted order.
@@ -410,11 +408,9 @@ namespace SolveNex.Constants
         /// </summary>
         public static List<string> GetAllowedStudentClientOperationList()
         {
-            var clientOperationList = new List<string>()
+            return new List<string>()
             {
             };
-
-            return clientOperationList;
         }
         /// <summary>
         /// Commands a teacher may call over the websocket; a constant missing from this list, such
