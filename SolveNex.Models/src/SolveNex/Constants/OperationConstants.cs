@@ -384,7 +384,7 @@ namespace SolveNex.Constants
             };
         }
         /// <summary>
-        /// Commands a student device may call over the websocket; returned in ordinal sorted order.
+        /// Commands a student device may call over the websocket; returned in sorted order.
         /// </summary>
         public static List<string> GetAllowedStudentAppOperations()
         {
