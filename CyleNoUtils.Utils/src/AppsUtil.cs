@@ -448,15 +448,13 @@ namespace CyleNoUtils.Utils
         /// </summary>
         private static string GetAppLogoPath(String dir, String logoFileName, String localization)
         {
-            string path = null;
             var scale = "scale-100";
             localization = localization ?? string.Empty;
             if (String.IsNullOrEmpty(logoFileName))
                 return null;
             var logo = new FileInfo(System.IO.Path.Combine(dir, logoFileName));
             logoFileName = logo.Name;
-            path = SearchDisplayIcon(dir, logo.Name, scale, localization);
-            return path;
+            return SearchDisplayIcon(dir, logo.Name, scale, localization);
         }
 
         /// <summary>
@@ -474,7 +472,7 @@ namespace CyleNoUtils.Utils
                 files = Directory.GetFiles(dir, Path.ChangeExtension(logoFileName, localization + Path.GetExtension(logoFileName)), SearchOption.AllDirectories);
 
             foreach (var f in files)
-                if (f.Contains((localization)))
+                if (f.Contains(localization))
                     return f;
             if (files.Length >= 1)
                 return files[0];
