@@ -143,8 +143,6 @@ namespace CyleNoContentUtil
                             eventItem.SortOrder = eventSortorder++;
                             eventItem.EventType = "lessonPlan";
 
-                            eventItem.DisplayName = eventItem.DisplayName;
-
                             eventList.Add(eventItem);
 
                             PageEvent pageEvent = new PageEvent(pageItem, eventItem);
@@ -293,8 +291,6 @@ namespace CyleNoContentUtil
                             Event eventItem = new Event(eventObj);
                             eventItem.SortOrder = eventSortorder++;
                             eventItem.EventType = "lessonPlan";
-
-                            eventItem.DisplayName = eventItem.DisplayName;
 
                             eventList.Add(eventItem);
 
