@@ -888,44 +888,37 @@ namespace CyleNoContentUtil
 
         public static string GetWidgetDirectory(Widget widget)
         {
-            string contentDirectory = Path.Combine(ContentConstants.REPO_PATH, "WIDGETS", widget.Id);
-            return contentDirectory;
+            return Path.Combine(ContentConstants.REPO_PATH, "WIDGETS", widget.Id);
         }
 
         public static string GetWidgetDirectory()
         {
-            string contentDirectory = Path.Combine(ContentConstants.REPO_PATH, "WIDGETS");
-            return contentDirectory;
+            return Path.Combine(ContentConstants.REPO_PATH, "WIDGETS");
         }
 
         public static string GetFrameworkFilesDirectory()
         {
-            string contentDirectory = Path.Combine(ContentConstants.REPO_PATH, "FRAMEWORKFILES");
-            return contentDirectory;
+            return Path.Combine(ContentConstants.REPO_PATH, "FRAMEWORKFILES");
         }
 
         public static string GetExternalWidgetFrameworkDirectory()
         {
-            string contentDirectory = Path.Combine(ContentConstants.REPO_PATH + "FRAMEWORKFILES", "EXTERNALWIDGETFRAMEWORK");
-            return contentDirectory;
+            return Path.Combine(ContentConstants.REPO_PATH + "FRAMEWORKFILES", "EXTERNALWIDGETFRAMEWORK");
         }
 
         public static string GetPageFrameworkDirectory()
         {
-            string contentDirectory = Path.Combine(ContentConstants.REPO_PATH + "FRAMEWORKFILES", "PAGEFRAMEWORK");
-            return contentDirectory;
+            return Path.Combine(ContentConstants.REPO_PATH + "FRAMEWORKFILES", "PAGEFRAMEWORK");
         }
 
         public static string GetWidgetFrameworkDirectory()
         {
-            string contentDirectory = Path.Combine(ContentConstants.REPO_PATH + "FRAMEWORKFILES", "WIDGETFRAMEWORK");
-            return contentDirectory;
+            return Path.Combine(ContentConstants.REPO_PATH + "FRAMEWORKFILES", "WIDGETFRAMEWORK");
         }
 
         public static string GetFlashPlayerDirectory()
         {
-            string contentDirectory = Path.Combine(ContentConstants.REPO_PATH, "WIDGETS", "PLAYER");
-            return contentDirectory;
+            return Path.Combine(ContentConstants.REPO_PATH, "WIDGETS", "PLAYER");
         }
 
         /// <summary>
