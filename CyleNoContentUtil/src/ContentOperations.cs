@@ -646,10 +646,10 @@ namespace CyleNoContentUtil
 
         public static void DeletePageFolder(string id)
         {
-            string eventFolder = Path.Combine(ContentConstants.REPO_PATH, "PAGES", id);
-            if (Directory.Exists(eventFolder))
+            string pageFolder = Path.Combine(ContentConstants.REPO_PATH, "PAGES", id);
+            if (Directory.Exists(pageFolder))
             {
-                Directory.Delete(eventFolder, true);
+                Directory.Delete(pageFolder, true);
             }
         }
 
