@@ -689,7 +689,7 @@ namespace CyleNoContentUtil
                     OriginalPageId = examPage.Id,
                     SentPageId = sentPageId,
                     AssignedClassroomList = string.Join(",", classroomList),
-                    AssignedEventList = string.Join(",", string.Join(",", allExamEvents.Where(e => !string.IsNullOrEmpty(e.DisplayName)).Select(e => e.Id).ToList())),
+                    AssignedEventList = string.Join(",", allExamEvents.Where(e => !string.IsNullOrEmpty(e.DisplayName)).Select(e => e.Id).ToList()),
                     AssignedUserList = string.Join(",", userList),
                     StartDate = startDate,
                     EndDate = endDate,
