@@ -143,8 +143,6 @@ namespace CyleNoContentUtil
                             eventItem.SortOrder = eventSortorder++;
                             eventItem.EventType = "lessonPlan";
 
-                            eventItem.DisplayName = eventItem.DisplayName;
-
                             eventList.Add(eventItem);
 
                             PageEvent pageEvent = new PageEvent(pageItem, eventItem);
@@ -293,8 +291,6 @@ namespace CyleNoContentUtil
                             Event eventItem = new Event(eventObj);
                             eventItem.SortOrder = eventSortorder++;
                             eventItem.EventType = "lessonPlan";
-
-                            eventItem.DisplayName = eventItem.DisplayName;
 
                             eventList.Add(eventItem);
 
@@ -650,10 +646,10 @@ namespace CyleNoContentUtil
 
         public static void DeletePageFolder(string id)
         {
-            string eventFolder = Path.Combine(ContentConstants.REPO_PATH, "PAGES", id);
-            if (Directory.Exists(eventFolder))
+            string pageFolder = Path.Combine(ContentConstants.REPO_PATH, "PAGES", id);
+            if (Directory.Exists(pageFolder))
             {
-                Directory.Delete(eventFolder, true);
+                Directory.Delete(pageFolder, true);
             }
         }
 
@@ -693,7 +689,7 @@ namespace CyleNoContentUtil
                     OriginalPageId = examPage.Id,
                     SentPageId = sentPageId,
                     AssignedClassroomList = string.Join(",", classroomList),
-                    AssignedEventList = string.Join(",", string.Join(",", allExamEvents.Where(e => !string.IsNullOrEmpty(e.DisplayName)).Select(e => e.Id).ToList())),
+                    AssignedEventList = string.Join(",", allExamEvents.Where(e => !string.IsNullOrEmpty(e.DisplayName)).Select(e => e.Id).ToList()),
                     AssignedUserList = string.Join(",", userList),
                     StartDate = startDate,
                     EndDate = endDate,
@@ -892,44 +888,37 @@ namespace CyleNoContentUtil
 
         public static string GetWidgetDirectory(Widget widget)
         {
-            string contentDirectory = Path.Combine(ContentConstants.REPO_PATH, "WIDGETS", widget.Id);
-            return contentDirectory;
+            return Path.Combine(ContentConstants.REPO_PATH, "WIDGETS", widget.Id);
         }
 
         public static string GetWidgetDirectory()
         {
-            string contentDirectory = Path.Combine(ContentConstants.REPO_PATH, "WIDGETS");
-            return contentDirectory;
+            return Path.Combine(ContentConstants.REPO_PATH, "WIDGETS");
         }
 
         public static string GetFrameworkFilesDirectory()
         {
-            string contentDirectory = Path.Combine(ContentConstants.REPO_PATH, "FRAMEWORKFILES");
-            return contentDirectory;
+            return Path.Combine(ContentConstants.REPO_PATH, "FRAMEWORKFILES");
         }
 
         public static string GetExternalWidgetFrameworkDirectory()
         {
-            string contentDirectory = Path.Combine(ContentConstants.REPO_PATH + "FRAMEWORKFILES", "EXTERNALWIDGETFRAMEWORK");
-            return contentDirectory;
+            return Path.Combine(ContentConstants.REPO_PATH + "FRAMEWORKFILES", "EXTERNALWIDGETFRAMEWORK");
         }
 
         public static string GetPageFrameworkDirectory()
         {
-            string contentDirectory = Path.Combine(ContentConstants.REPO_PATH + "FRAMEWORKFILES", "PAGEFRAMEWORK");
-            return contentDirectory;
+            return Path.Combine(ContentConstants.REPO_PATH + "FRAMEWORKFILES", "PAGEFRAMEWORK");
         }
 
         public static string GetWidgetFrameworkDirectory()
         {
-            string contentDirectory = Path.Combine(ContentConstants.REPO_PATH + "FRAMEWORKFILES", "WIDGETFRAMEWORK");
-            return contentDirectory;
+            return Path.Combine(ContentConstants.REPO_PATH + "FRAMEWORKFILES", "WIDGETFRAMEWORK");
         }
 
         public static string GetFlashPlayerDirectory()
         {
-            string contentDirectory = Path.Combine(ContentConstants.REPO_PATH, "WIDGETS", "PLAYER");
-            return contentDirectory;
+            return Path.Combine(ContentConstants.REPO_PATH, "WIDGETS", "PLAYER");
         }
 
         /// <summary>
