@@ -36,7 +36,7 @@ namespace Tests.Utils
             var poll = new Poll { startTime = new DateTime(2024, 3, 5, 14, 0, 0), endTime = new DateTime(2024, 3, 5, 14, 1, 0),
                 Duration = 60, correctAnswer = "B", TextData = "2+2?", IsMultipleChoice = true, IsChoiceEnabled_A = true, IsChoiceCorrect_B = true };
 
-            var message = EventDataHelper.convert_poll_data(PoolConverter.ConvertToPollData(poll), "A;B");
+            var message = EventDataHelper.convert_poll_data(PollConverter.ConvertToPollData(poll), "A;B");
 
             Assert.Equal("A;B", message.studentsAnswers);
             Assert.Equal(32, message.pollData.id.Length);

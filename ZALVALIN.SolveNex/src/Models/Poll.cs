@@ -6,7 +6,7 @@ namespace ZALVALIN.SolveNex.Models
 {
     /// <summary>
     /// Transferable poll record in which every flag is a string label rather than a bool.
-    /// PoolConverter creates these from a Poll.
+    /// PollConverter creates these from a Poll.
     /// </summary>
     public class PollData
     {
@@ -37,7 +37,7 @@ namespace ZALVALIN.SolveNex.Models
         }
     }
 
-    public static class PoolConverter
+    public static class PollConverter
     {
         public static PollData ConvertToPollData(Poll _poll)
         {
@@ -70,7 +70,7 @@ namespace ZALVALIN.SolveNex.Models
     }
 
     /// <summary>
-    /// A poll as the teacher sets it up, with real bool flags; PoolConverter turns it into PollData.
+    /// A poll as the teacher sets it up, with real bool flags; PollConverter turns it into PollData.
     /// </summary>
     public class Poll
     {
