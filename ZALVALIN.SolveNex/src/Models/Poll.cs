@@ -56,7 +56,6 @@ namespace ZALVALIN.SolveNex.Models
             _pollData.IsChoiceEnabled_D = _poll.IsChoiceEnabled_D ? "DOĞRU" : "YANLIŞ";
             _pollData.IsChoiceEnabled_E = _poll.IsChoiceEnabled_E ? "DOĞRU" : "YANLIŞ";
             _pollData.IsChoiceCorrect_A = _poll.IsChoiceCorrect_A ? "DOĞRU" : "YANLIŞ";
-            _pollData.IsChoiceCorrect_A = _poll.IsChoiceCorrect_A ? "DOĞRU" : "YANLIŞ";
             _pollData.IsChoiceCorrect_B = _poll.IsChoiceCorrect_B ? "DOĞRU" : "YANLIŞ";
             _pollData.IsChoiceCorrect_C = _poll.IsChoiceCorrect_C ? "DOĞRU" : "YANLIŞ";
             _pollData.IsChoiceCorrect_D = _poll.IsChoiceCorrect_D ? "DOĞRU" : "YANLIŞ";
