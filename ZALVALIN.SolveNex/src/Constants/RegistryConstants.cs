@@ -1,8 +1,8 @@
 namespace ZALVALIN.SolveNex.Constants
 {
     /// <summary>
-    /// The HK* entries are full paths including the hive, while the KEY_* entries are subkey paths
-    /// to open under a hive.
+    /// The HK* entries are full paths including the hive; KEY_QUANETO, KEY_FILE_EXTENSIONS, KEY_CLASSES
+    /// and KEY_INTERNET_EXPLORER are subkey paths to open under a hive; the other KEY_* entries are value names.
     /// </summary>
     public static class RegistryConstants
     {
