@@ -25,7 +25,7 @@ namespace ZALVALIN.SolveNex.Models
         {
             // A fresh id is made on every construction, 32 lowercase hex digits with no dashes;
             // loading an existing row overwrites it.
-            Id = Guid.NewGuid().ToString("N").ToString().ToLower();
+            Id = Guid.NewGuid().ToString("N").ToLower();
         }
     }
 }
