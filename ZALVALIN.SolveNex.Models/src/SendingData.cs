@@ -59,8 +59,8 @@ namespace ZALVALIN.SolveNex.Models
         public string RecipientIPAdress { get; set; }
         public int RecipientPort { get; set; }
         /// <summary>
-        /// The recipient's transfer client (006 EvveRel.FileTransferClient); typed object because
-        /// 006 builds on 008, which builds on this assembly.
+        /// The recipient's transfer client (EvveRel.FileTransferClient); typed object because
+        /// EvveRel builds on ZALVALIN.CyleNoUtils, which builds on this assembly.
         /// </summary>
         public object transferUtil { get; set; }
     }
