@@ -7,13 +7,10 @@ namespace ZALVALIN.SolveNex.Models.Content
     {
         public string PageId { get; set; }
         public string EventId { get; set; }
-        /// <summary>
-        /// The second argument is stored as PageId despite its name.
-        /// </summary>
-        public PageEvent(string eventId, string widgetId)
+        public PageEvent(string eventId, string pageId)
         {
             this.EventId = eventId;
-            this.PageId = widgetId;
+            this.PageId = pageId;
         }
 
         public PageEvent(Page page, Event eventt)
