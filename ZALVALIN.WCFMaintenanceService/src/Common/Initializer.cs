@@ -140,13 +140,13 @@ namespace ZALVALIN.WCFMaintenanceService.Common
         public static void StartConsoleChecker()
         {
             var onConsoleStartedCallback = new System.Management.EventArrivedEventHandler(TriggerEvents.CyleNoConsoleStopEventArrived);
-            Utils.ProcessObserver.ObserveProcessEvents("CyleNoConsole", onConsoleStartedCallback, Utils.ProcessObserver.ProcessEventType.Stop);
+            Utils.ProcessObserver.ObserveProcessEvents(ServiceConstants.CyleNoConsoleExeName, onConsoleStartedCallback, Utils.ProcessObserver.ProcessEventType.Stop);
             Logger.Log("Console watch thread started.");
         }
 
         public static void StopConsoleChecker()
         {
-            Utils.ProcessObserver.StopObservingProcess("CyleNoConsole");
+            Utils.ProcessObserver.StopObservingProcess(ServiceConstants.CyleNoConsoleExeName);
             Logger.Log("Console watch thread stopped.");
         }
     }

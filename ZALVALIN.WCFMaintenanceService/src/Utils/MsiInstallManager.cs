@@ -1,6 +1,7 @@
 using ZALVALIN.SolveNex.Models.Update;
 using ZALVALIN.CyleNoUtils;
 using ZALVALIN.CyleNoUtils.Utils;
+using ZALVALIN.WCFMaintenanceService.Common;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -52,7 +53,7 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
                     {
                         try
                         {
-                            if (executableProcess.ProcessName != "CyleNoMaintenanceService")
+                            if (executableProcess.ProcessName != ServiceConstants.CyleNoMaintenanceServiceExeName)
                             {
                                 executableProcess.Kill();
                             }

@@ -65,7 +65,7 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
                     // for the restart backoff.
                     if(consoles.Length == 0)
                     {
-                        var helper = new Win32ProcessHelper("CyleNoConsole", ServiceConstants.CyleNoConsolePath);
+                        var helper = new Win32ProcessHelper(ServiceConstants.CyleNoConsoleExeName, ServiceConstants.CyleNoConsolePath);
                         processId = helper.Run();
 
                         SystemManager.LastConsoleStartDate = DateTime.Now;
