@@ -21,8 +21,8 @@ namespace ZALVALIN.WCFMaintenanceService.Common
 
         public static void Init()
         {
-            var commonApplicationDataFolder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86), "QUANETO", @"Log");
-            Logger.Init(commonApplicationDataFolder, "cylenoService.log", true);
+            var logFolder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86), "QUANETO", @"Log");
+            Logger.Init(logFolder, "cylenoService.log", true);
             SystemManager.CurrentSettings = new CyleNoSettings(new ServiceSettingsChangeObserver());
             GetCurrentConfigs();
             AddNetworkTriggers();
@@ -55,7 +55,7 @@ namespace ZALVALIN.WCFMaintenanceService.Common
         {
             //Yeni bir thread içinde yapmamız gerekiyor.Bunun sebebi, kullanıcı Lock ekranında iken hangi aşamada olursa olsun, Service'e bağlanmamız gerektiği içindir.
             var bw = new BackgroundWorker();
-            bw.DoWork += (param0, param1) => 
+            bw.DoWork += (sender, e) => 
             {
                 //Nasıl ki, ConsoleLockStatus'ta ilk değer alınıyor, aynen burada da ilk değer alınıyor.
                 Threads.TriggerEvents.RegistryIsActiveSessionChangedEvent(null, null);
@@ -139,8 +139,7 @@ namespace ZALVALIN.WCFMaintenanceService.Common
 
         public static void StartConsoleChecker()
         {
-            var onConsoleStartedCallback = new System.Management.EventArrivedEventHandler(TriggerEvents.CyleNoConsoleStopEventArrived);
-            Utils.ProcessObserver.ObserveProcessEvents(ServiceConstants.CyleNoConsoleExeName, onConsoleStartedCallback, Utils.ProcessObserver.ProcessEventType.Stop);
+            Utils.ProcessObserver.ObserveProcessEvents(ServiceConstants.CyleNoConsoleExeName, TriggerEvents.CyleNoConsoleStopEventArrived, Utils.ProcessObserver.ProcessEventType.Stop);
             Logger.Log("Console watch thread started.");
         }
 

@@ -38,7 +38,7 @@ namespace ZALVALIN.WCFMaintenanceService.Threads
                 // The check runs on a background worker because one probe may block for several
                 // seconds, up to five tries with 1 s sleeps.
                 BackgroundWorker worker = new BackgroundWorker();
-                worker.DoWork += (param0, param1) =>
+                worker.DoWork += (sender, e) =>
                 {
                     Logger.Log("Checking Internet Connection...");
                     SystemManager.CurrentSettings.IsInternetAvailable = TryConnectToAddress(@"http://www.google.com");
@@ -53,7 +53,7 @@ namespace ZALVALIN.WCFMaintenanceService.Threads
             if (!SystemManager.CurrentSettings.IsCyleNoServerAvailable)
             {
                 BackgroundWorker worker = new BackgroundWorker();
-                worker.DoWork += (param0, param1) =>
+                worker.DoWork += (sender, e) =>
                 {
                     // If the config or test URL is missing, nothing is done and the flag stays
                     // false.
