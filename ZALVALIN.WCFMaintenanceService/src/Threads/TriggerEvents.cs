@@ -81,8 +81,7 @@ namespace ZALVALIN.WCFMaintenanceService.Threads
                 {
                     using (WebClient client = new WebClient())
                     {
-                        Uri iihAddress = new Uri(url);
-                        using (client.OpenRead(iihAddress))
+                        using (client.OpenRead(new Uri(url)))
                         {
                             return true;
                         }
@@ -122,8 +121,7 @@ namespace ZALVALIN.WCFMaintenanceService.Threads
                         // The server's test endpoint checks this header. It is set again for each
                         // new client on every try.
                         client.Headers["AccessCode"] = "<ACCESS_CODE>";
-                        Uri iihAddress = new Uri(url);
-                        using (client.OpenRead(iihAddress))
+                        using (client.OpenRead(new Uri(url)))
                         {
                             return true;
                         }
