@@ -176,20 +176,16 @@ namespace ZALVALIN.WCFMaintenanceService.Threads
             // whose event just fired.
             ProcessObserver.StopObservingProcess(procName, ProcessObserver.ProcessEventType.Stop);
 
-            int totalTimeInCrisis;
-            int lastSinceLastStart;
-            int crisisLimit;
-
             // Milliseconds since the first start of the current run of restarts, capped at
             // int.MaxValue: a console already running at start has no start dates (DateTime.MinValue)
             // and counts as up for long.
-            totalTimeInCrisis = Convert.ToInt32(Math.Min(int.MaxValue, (DateTime.Now - SystemManager.FirstConsoleStartDate).TotalMilliseconds));
+            int totalTimeInCrisis = Convert.ToInt32(Math.Min(int.MaxValue, (DateTime.Now - SystemManager.FirstConsoleStartDate).TotalMilliseconds));
 
             // Milliseconds since the most recent start. This decides how long to wait before the
             // next start and whether the run of restarts counts as over.
-            lastSinceLastStart = Convert.ToInt32(Math.Min(int.MaxValue, (DateTime.Now - SystemManager.LastConsoleStartDate).TotalMilliseconds));
+            int timeSinceLastStart = Convert.ToInt32(Math.Min(int.MaxValue, (DateTime.Now - SystemManager.LastConsoleStartDate).TotalMilliseconds));
 
-            Logger.Log($"Total: {totalTimeInCrisis} - Last:{lastSinceLastStart} - Count {SystemManager.ConsoleStartCount}");
+            Logger.Log($"Total: {totalTimeInCrisis} - Last:{timeSinceLastStart} - Count {SystemManager.ConsoleStartCount}");
 
             // Restart backoff has three tiers keyed on ConsoleStartCount. Counts 0-4 wait up to
             // L1, counts 5-9 wait up to L2, and from 10 on, restarts stop until the crisis window
@@ -198,29 +194,29 @@ namespace ZALVALIN.WCFMaintenanceService.Threads
             {
                 // Sleep only for the part of the interval that has not yet elapsed. With L1 = 5000
                 // and a crash after 1000 ms, it sleeps 4000 ms. This blocks the WMI event thread.
-                if (lastSinceLastStart < ServiceConstants.CONSOLE_START_INTERVAL_L1)
-                    Thread.Sleep(ServiceConstants.CONSOLE_START_INTERVAL_L1 - lastSinceLastStart);
+                if (timeSinceLastStart < ServiceConstants.CONSOLE_START_INTERVAL_L1)
+                    Thread.Sleep(ServiceConstants.CONSOLE_START_INTERVAL_L1 - timeSinceLastStart);
 
                 // A console that stayed up more than five L1 intervals counts as stable, so the
                 // count starts over.
-                if (lastSinceLastStart > 5 * ServiceConstants.CONSOLE_START_INTERVAL_L1)
+                if (timeSinceLastStart > 5 * ServiceConstants.CONSOLE_START_INTERVAL_L1)
                     SystemManager.ConsoleStartCount = 0;
             }
             else if (SystemManager.ConsoleStartCount < 10)
             {
-                if (lastSinceLastStart < ServiceConstants.CONSOLE_START_INTERVAL_L2)
-                    Thread.Sleep(ServiceConstants.CONSOLE_START_INTERVAL_L2 - lastSinceLastStart);
+                if (timeSinceLastStart < ServiceConstants.CONSOLE_START_INTERVAL_L2)
+                    Thread.Sleep(ServiceConstants.CONSOLE_START_INTERVAL_L2 - timeSinceLastStart);
 
                 // The count resets here only on the tenth start, and only when that run lasted
                 // more than L1 + L2. Otherwise it moves into the third tier.
-                if (SystemManager.ConsoleStartCount == 9 && lastSinceLastStart > (ServiceConstants.CONSOLE_START_INTERVAL_L1 + ServiceConstants.CONSOLE_START_INTERVAL_L2))
+                if (SystemManager.ConsoleStartCount == 9 && timeSinceLastStart > (ServiceConstants.CONSOLE_START_INTERVAL_L1 + ServiceConstants.CONSOLE_START_INTERVAL_L2))
                     SystemManager.ConsoleStartCount = 0;
             }
             else
             {
                 // The window covers five L1 waits, five L2 waits and one more L2. With L1 = 5000
                 // and L2 = 15000 it is 5 × 20000 + 15000 = 115000 ms.
-                crisisLimit = 5 * (ServiceConstants.CONSOLE_START_INTERVAL_L1 + ServiceConstants.CONSOLE_START_INTERVAL_L2) + ServiceConstants.CONSOLE_START_INTERVAL_L2;
+                int crisisLimit = 5 * (ServiceConstants.CONSOLE_START_INTERVAL_L1 + ServiceConstants.CONSOLE_START_INTERVAL_L2) + ServiceConstants.CONSOLE_START_INTERVAL_L2;
                 if (totalTimeInCrisis > crisisLimit)
                 {
                     SystemManager.ConsoleStartCount = 0;
