@@ -148,18 +148,16 @@ namespace ZALVALIN.WCFMaintenanceService.Threads
         {
             // Raised by the watcher, and called with no sender at start to read the first value. Each
             // call rereads the flag for the logged-in user's SID, not for the service account.
-            {
-                string loggedInUser = SystemChecker.GetLoggedinUserSid();
-                // A missing value counts as "False", so the status becomes Closed.
-                string isActiveSession = RegistryUtil.GetValue(RegistryHive.Users, $@"{loggedInUser}\Software\Quaneto", "IsActiveSession", "False") as string;
+            string loggedInUser = SystemChecker.GetLoggedinUserSid();
+            // A missing value counts as "False", so the status becomes Closed.
+            string isActiveSession = RegistryUtil.GetValue(RegistryHive.Users, $@"{loggedInUser}\Software\Quaneto", "IsActiveSession", "False") as string;
 
-                if ("True".Equals(isActiveSession, StringComparison.InvariantCultureIgnoreCase))
-                    SystemManager.CurrentSettings.CyleNoStatus = CyleNoStatus.Running;
-                else
-                    SystemManager.CurrentSettings.CyleNoStatus = CyleNoStatus.Closed;
+            if ("True".Equals(isActiveSession, StringComparison.InvariantCultureIgnoreCase))
+                SystemManager.CurrentSettings.CyleNoStatus = CyleNoStatus.Running;
+            else
+                SystemManager.CurrentSettings.CyleNoStatus = CyleNoStatus.Closed;
 
-                Logger.Log("Session status changed to " + SystemManager.CurrentSettings.CyleNoStatus);
-            }
+            Logger.Log("Session status changed to " + SystemManager.CurrentSettings.CyleNoStatus);
         }
 
         #endregion
