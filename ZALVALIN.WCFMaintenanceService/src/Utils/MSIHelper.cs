@@ -10,7 +10,7 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
         public static Version GetInstalledMSIVersionByUpgradeCode(string upgradeCode)
         {
             // Only the first related product is used when several installs share the upgrade code.
-            ProductInstallation installation = ProductInstallation.GetRelatedProducts(@upgradeCode).FirstOrDefault();
+            ProductInstallation installation = ProductInstallation.GetRelatedProducts(upgradeCode).FirstOrDefault();
             if (installation != null)
                 return installation.ProductVersion;
 
@@ -21,7 +21,7 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
 
         public static string GetInstalledMSIProductCodeByUpgradeCode(string upgradeCode)
         {
-            ProductInstallation installation = ProductInstallation.GetRelatedProducts(@upgradeCode).FirstOrDefault();
+            ProductInstallation installation = ProductInstallation.GetRelatedProducts(upgradeCode).FirstOrDefault();
             if (installation != null)
                 return installation.ProductCode;
 
@@ -31,13 +31,11 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
 
         public static string GetPropertyOfMSI(string msiPath, string property)
         {
-            string val = null;
             // The package database is disposed before returning, so the file is not left open.
             using (var database = new Database(msiPath))
             {
-                val = database.ExecutePropertyQuery(property);
+                return database.ExecutePropertyQuery(property);
             }
-            return val;
         }
 
         public static Dictionary<string, string> GetPropertyListOfMSI(string msiPath, params string[] properties)

@@ -95,7 +95,7 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
                     observeInfo.ProcessWatcher = new ManagementEventWatcher(new WqlEventQuery(query));
                     break;
             }
-            observeInfo.ProcessWatcher.EventArrived += new EventArrivedEventHandler(handler);
+            observeInfo.ProcessWatcher.EventArrived += handler;
             observeInfo.ProcessWatcher.Start();
 
             Logger.Log("Process Observations Started: " + processName);
