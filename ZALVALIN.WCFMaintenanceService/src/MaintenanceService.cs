@@ -189,12 +189,12 @@ namespace ZALVALIN.WCFMaintenanceService
                 XmlElement binaryVersionRangeXmlElement = (XmlElement)filePublisherConditionXmlElement.AppendChild(doc.CreateElement("BinaryVersionRange"));
                 binaryVersionRangeXmlElement.SetAttribute("HighSection", "*");
                 binaryVersionRangeXmlElement.SetAttribute("LowSection", "*");
-                var commonAppDataFolder = System.IO.Path.GetTempPath();
-                if (!System.IO.Directory.Exists(commonAppDataFolder + @"\SEBIT"))
+                var tempFolder = System.IO.Path.GetTempPath();
+                if (!System.IO.Directory.Exists(tempFolder + @"\SEBIT"))
                 {
-                    System.IO.Directory.CreateDirectory(commonAppDataFolder + @"\SEBIT");
+                    System.IO.Directory.CreateDirectory(tempFolder + @"\SEBIT");
                 }
-                policyRuleXmlPath = commonAppDataFolder + @"\SEBIT";
+                policyRuleXmlPath = tempFolder + @"\SEBIT";
                 doc.Save(policyRuleXmlPath + @"\policyRule.xml");
             }
             catch (Exception ex)
@@ -208,9 +208,7 @@ namespace ZALVALIN.WCFMaintenanceService
 
         public string GetRControlServiceVersion()
         {
-            Assembly assembly = Assembly.GetExecutingAssembly();
-            AssemblyName assemblyName = assembly.GetName();
-            Version version = assemblyName.Version;
+            Version version = Assembly.GetExecutingAssembly().GetName().Version;
 
             return version.Major + "." + version.Minor + "." + version.Build + "."
                    + version.Revision;
