@@ -109,7 +109,7 @@ namespace ZALVALIN.WCFMaintenanceService.Common
 
             if (SystemManager.CurrentSettings.Config.UpdatePlatform == UpdatePlatform.OwnPlatform)
             {
-                Utils.UpdateUtil.SendAllInstallStatusses();
+                Utils.UpdateUtil.SendAllInstallStatuses();
                 Utils.UpdateUtil.CheckForUpdates(SystemManager.CurrentSettings.CyleNoStatus);
                 if (UpdateChecker.IsRunning)
                 {

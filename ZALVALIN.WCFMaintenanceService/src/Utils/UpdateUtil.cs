@@ -119,7 +119,7 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
                     }
                     else
                     {
-                        SendAllInstallStatusses();
+                        SendAllInstallStatuses();
                     }
                 }
                 catch (Exception ex)
@@ -283,7 +283,7 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
             return $"BiosSerialNumber={biosSerialNumber}&Username={loggedInUserName}&ProcessorType={processorType}&OSVersion={operatingSystem}&UniqueDeviceId={uniqueDeviceId}&MacAddress={macAddress}";
         }
 
-        public static void SendAllInstallStatusses()
+        public static void SendAllInstallStatuses()
         {
             Logger.Log("Sending Install Statusses..");
             var itemsToSend = new List<UpdateItem>();
