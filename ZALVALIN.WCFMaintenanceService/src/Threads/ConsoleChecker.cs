@@ -9,8 +9,8 @@ namespace ZALVALIN.WCFMaintenanceService.Threads
     {
         public override void TimerElapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            Process[] pname = Process.GetProcessesByName(ServiceConstants.CyleNoConsoleExeName);
-            if (pname.Length == 0)
+            Process[] consoles = Process.GetProcessesByName(ServiceConstants.CyleNoConsoleExeName);
+            if (consoles.Length == 0)
             {
                 var p = new Win32ProcessHelper(ServiceConstants.CyleNoConsoleExeName, ServiceConstants.CyleNoConsolePath);
                 p.Run();

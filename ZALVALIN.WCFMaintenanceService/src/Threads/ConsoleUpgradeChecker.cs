@@ -34,10 +34,10 @@ namespace ZALVALIN.WCFMaintenanceService.Threads
                     Logger.Log("New CyleNoConsole version Found: "+ currentVersion);
 
                     //When Upgrade has been occured, we restart CyleNoConsole.
-                    var pnames = Process.GetProcessesByName(ServiceConstants.CyleNoConsoleExeName);
-                    if (pnames != null && pnames.Length != 0)
+                    var consoles = Process.GetProcessesByName(ServiceConstants.CyleNoConsoleExeName);
+                    if (consoles != null && consoles.Length != 0)
                     {
-                        pnames[0].Kill();
+                        consoles[0].Kill();
                         System.Threading.Thread.Sleep(2000);
                         var p = new Win32ProcessHelper(ServiceConstants.CyleNoConsoleExeName,ServiceConstants.CyleNoConsolePath);
                         p.Run();
