@@ -65,7 +65,7 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
                     // for the restart backoff.
                     if(consoles.Length == 0)
                     {
-                        var helper = new Win32ProcessHelper("CyleNoConsole", ServiceConstants.CyleNoConsolePath);
+                        var helper = new Win32ProcessHelper(ServiceConstants.CyleNoConsoleExeName, ServiceConstants.CyleNoConsolePath);
                         processId = helper.Run();
 
                         SystemManager.LastConsoleStartDate = DateTime.Now;
@@ -95,7 +95,7 @@ namespace ZALVALIN.WCFMaintenanceService.Utils
                     observeInfo.ProcessWatcher = new ManagementEventWatcher(new WqlEventQuery(query));
                     break;
             }
-            observeInfo.ProcessWatcher.EventArrived += new EventArrivedEventHandler(handler);
+            observeInfo.ProcessWatcher.EventArrived += handler;
             observeInfo.ProcessWatcher.Start();
 
             Logger.Log("Process Observations Started: " + processName);
