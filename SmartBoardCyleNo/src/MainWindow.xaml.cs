@@ -71,7 +71,7 @@ namespace SmartBoardCyleNo
 
             // Handlers are wired only after InitializeComponent because they touch
             // userControlParentPanel and the menu toggles.
-            SmartboardCyleNo.Common.Initializer.Init(MainWindow_SocketMessageEvent, MainWindow_HttpMessageEvent);
+            Initializer.Init(MainWindow_SocketMessageEvent, MainWindow_HttpMessageEvent);
 
             Version version = Assembly.GetExecutingAssembly().GetName().Version;
             this.versionTextBlock.Text = version.ToString();
@@ -679,7 +679,7 @@ namespace SmartBoardCyleNo
             }
             // Terminate and Shutdown run in this order here and in closeButton_Click; Shutdown
             // comes last so the connections are ended while the application is still running.
-            SmartboardCyleNo.Common.Initializer.Terminate();
+            Initializer.Terminate();
             System.Windows.Application.Current.Shutdown();
         }
 
@@ -715,7 +715,7 @@ namespace SmartBoardCyleNo
                 {
                     CloseSession();
                 }
-                SmartboardCyleNo.Common.Initializer.Terminate();
+                Initializer.Terminate();
                 System.Windows.Application.Current.Shutdown();
             }
         }

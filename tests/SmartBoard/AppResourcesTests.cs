@@ -2,7 +2,7 @@ using System.Collections;
 using System.Linq;
 using System.Resources;
 using System.Xml.Linq;
-using SmartboardCyleNo.Common;
+using SmartBoardCyleNo.Common;
 using Xunit;
 
 namespace Tests.SmartBoard

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Concurrent;
-using SmartboardCyleNo.Common;
+using SmartBoardCyleNo.Common;
 using SmartBoardCyleNo.Util.SmartBoardClientHttpListener;
 using SmartBoardCyleNo.Util.SmartBoardSocketUtil;
 using ZALVALIN.CyleNoUtils.Utils;

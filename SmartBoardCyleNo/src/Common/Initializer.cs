@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Threading;
 using Microsoft.Win32;
-using SmartBoardCyleNo.Common;
 using SmartBoardCyleNo.Util;
 using SmartBoardCyleNo.Util.SmartBoardSocketUtil;
 using SmartBoardCyleNo.Util.SmartBoardClientHttpListener;
@@ -12,7 +11,7 @@ using ZALVALIN.SolveNex.Utils;
 using ZALVALIN.CyleNoUtils;
 using ZALVALIN.CyleNoUtils.Utils;
 
-namespace SmartboardCyleNo.Common
+namespace SmartBoardCyleNo.Common
 {
     public class Initializer
     {

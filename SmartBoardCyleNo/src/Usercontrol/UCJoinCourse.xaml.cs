@@ -1,4 +1,4 @@
-using SmartboardCyleNo.Common;
+using SmartBoardCyleNo.Common;
 using System;
 using System.Windows;
 using System.Windows.Controls;
