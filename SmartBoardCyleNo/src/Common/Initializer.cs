@@ -88,15 +88,14 @@ namespace SmartBoardCyleNo.Common
 
         private static void CheckQuanetoDirectory()
         {
-            var manager = SystemManager.GetInstance();
-            var appdataDirecotory = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            if (!Directory.Exists(appdataDirecotory + @"\SEBIT"))
+            var appdataDirectory = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            if (!Directory.Exists(appdataDirectory + @"\SEBIT"))
             {
-                Directory.CreateDirectory(appdataDirecotory + @"\SEBIT");
-                Logger.Log("Created directory: " + appdataDirecotory + @"\SEBIT");
+                Directory.CreateDirectory(appdataDirectory + @"\SEBIT");
+                Logger.Log("Created directory: " + appdataDirectory + @"\SEBIT");
             }
             else
-                Logger.Log(appdataDirecotory + @"\SEBIT directory exists");
+                Logger.Log(appdataDirectory + @"\SEBIT directory exists");
         }
     }
 }
