@@ -17,6 +17,7 @@ namespace SmartBoardCyleNo
     using EvveRel;
     using System.Windows.Interop;
     using ZALVALIN.SolveNex.Utils;
+    using SolveNex.Constants;
     using SolveNex.Models;
     using SmartBoardCyleNo.Util;
     using System.Net.Sockets;
@@ -236,7 +237,7 @@ namespace SmartBoardCyleNo
                 string json = JsonUtil.SerializeObject(new SmartBoardLesson() { SmartBoard = smartBoard, SessionCode = sessionCode }, false);
                 // Port 8091 on the teacher's tablet is shared by the join, heartbeat and leave
                 // requests.
-                byte[] responseByte = HttpConnectionUtil.RequestData(systemManager.TeacherIp.ToString(), 8091, "smartboardjoinclass", json, classroomSession.SessionToken);
+                byte[] responseByte = HttpConnectionUtil.RequestData(systemManager.TeacherIp.ToString(), CommunicationConstants.PORT_CLIENT_LISTENER, "smartboardjoinclass", json, classroomSession.SessionToken);
 
                 // Only the exact body "Success" counts as joined; any other reply leaves the
                 // session state unchanged and shows no message.
@@ -302,7 +303,7 @@ namespace SmartBoardCyleNo
                     SolveNex.Models.SmartBoard smartBoard = systemManager.smartboard;
                     smartBoard.ReqTime = DateTime.UtcNow;
                     string json = JsonUtil.SerializeObject(new SmartBoardLesson() { SmartBoard = smartBoard, SessionCode = systemManager.SessionCode }, false);
-                    byte[] responseByte = HttpConnectionUtil.RequestData(systemManager.TeacherIp.ToString(), 8091, "sendsmartboardstatus", json, systemManager.SessionToken);
+                    byte[] responseByte = HttpConnectionUtil.RequestData(systemManager.TeacherIp.ToString(), CommunicationConstants.PORT_CLIENT_LISTENER, "sendsmartboardstatus", json, systemManager.SessionToken);
                     // A reply other than "Success" and a thrown exception both count as one missed
                     // heartbeat.
                     if (Encoding.UTF8.GetString(responseByte) != "Success")
@@ -379,7 +380,7 @@ namespace SmartBoardCyleNo
             {
                 // Fire-and-forget; if TeacherIp is already null the ToString call throws and is
                 // only logged, and the local teardown below still runs.
-                HttpConnectionUtil.SendRequestAsync(SystemManager.GetInstance().TeacherIp.ToString(), 8091, "smartboardleaveclass", String.Empty, SystemManager.GetInstance().SessionToken);
+                HttpConnectionUtil.SendRequestAsync(SystemManager.GetInstance().TeacherIp.ToString(), CommunicationConstants.PORT_CLIENT_LISTENER, "smartboardleaveclass", String.Empty, SystemManager.GetInstance().SessionToken);
             }
             catch (Exception ex)
             {

@@ -6,6 +6,7 @@ using Microsoft.Win32;
 using SmartBoardCyleNo.Util;
 using SmartBoardCyleNo.Util.SmartBoardSocketUtil;
 using SmartBoardCyleNo.Util.SmartBoardClientHttpListener;
+using SolveNex.Constants;
 using SolveNex.Models.Config;
 using ZALVALIN.SolveNex.Utils;
 using ZALVALIN.CyleNoUtils;
@@ -47,7 +48,7 @@ namespace SmartBoardCyleNo.Common
         {
             Logger.Log("Http listener is starting...");
             listener = new HttpListener();
-            listener.Prefixes.Add("http://+:8093/");
+            listener.Prefixes.Add(CommunicationConstants.LISTENER_SMARTBOARD_PREFIX);
             listener.Start();
 
             var thread = new System.Threading.Thread(HandleRequests);
@@ -61,7 +62,7 @@ namespace SmartBoardCyleNo.Common
 
             clientListenerServer = new HttpServer(20);
             clientListenerServer.ProcessRequest += clientListener.ListenerCallback;
-            clientListenerServer.Start("http://+:8096/");
+            clientListenerServer.Start(CommunicationConstants.LISTENER_SMARTBOARD_CLIENT_PREFIX);
         }
 
         private static void StopHttpListeners()

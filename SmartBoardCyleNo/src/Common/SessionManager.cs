@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using SolveNex.Constants;
 using SolveNex.Models;
 using ZALVALIN.SolveNex.Utils;
 using ZALVALIN.CyleNoUtils.Utils;
@@ -12,7 +13,7 @@ namespace SmartBoardCyleNo.Common
         public static ClassroomSession GetClassInfoFromTeacher(string teacherIpAddress)
         {
             ClassroomSession classInfo = null;
-            byte[] data = HttpConnectionUtil.RequestData(teacherIpAddress, 8091, "getclassinfofromteacherforsmartboard", String.Empty, String.Empty);
+            byte[] data = HttpConnectionUtil.RequestData(teacherIpAddress, CommunicationConstants.PORT_CLIENT_LISTENER, "getclassinfofromteacherforsmartboard", String.Empty, String.Empty);
             string reply = Encoding.UTF8.GetString(data);
             if (reply != "No Session")
                 classInfo = JsonUtil.DeserializeObject<ClassroomSession>(reply);
