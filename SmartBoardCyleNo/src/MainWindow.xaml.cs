@@ -491,7 +491,7 @@ namespace SmartBoardCyleNo
                         // collapsed.
                         if ((childs as UCBase).UCType == UCType.WEBVIEW)
                         {
-                            ((UCWebView)(childs as UCBase)).InjectPauseContent();
+                            ((UCWebView)childs).InjectPauseContent();
                         }
                         (childs as UCBase).Visibility = Visibility.Collapsed;
                     }

@@ -61,8 +61,7 @@ namespace SmartBoardCyleNo.Usercontrol
 
         void timer_Tick(object sender, System.EventArgs e)
         {
-            var tempTimer = (sender as System.Windows.Forms.Timer);
-            tempTimer.Dispose();
+            (sender as System.Windows.Forms.Timer).Dispose();
 
             var parentContainer = this.Parent as Panel;
             if (parentContainer != null)

@@ -11,9 +11,7 @@ namespace SmartBoardCyleNo.Operations.Web
         {
             try
             {
-                var nvc = new NameValueCollection();
-                var result = HttpConnectionUtil.RequestString(uri, param, method, nvc);
-                return result;
+                return HttpConnectionUtil.RequestString(uri, param, method, new NameValueCollection());
             }
             catch (Exception ex)
             {
