@@ -17,6 +17,7 @@ namespace SmartBoardCyleNo
     using EvveRel;
     using System.Windows.Interop;
     using ZALVALIN.SolveNex.Utils;
+    using SolveNex.Constants;
     using SolveNex.Models;
     using SmartBoardCyleNo.Util;
     using System.Net.Sockets;
@@ -71,7 +72,7 @@ namespace SmartBoardCyleNo
 
             // Handlers are wired only after InitializeComponent because they touch
             // userControlParentPanel and the menu toggles.
-            SmartboardCyleNo.Common.Initializer.Init(MainWindow_SocketMessageEvent, MainWindow_HttpMessageEvent);
+            Initializer.Init(MainWindow_SocketMessageEvent, MainWindow_HttpMessageEvent);
 
             Version version = Assembly.GetExecutingAssembly().GetName().Version;
             this.versionTextBlock.Text = version.ToString();
@@ -236,7 +237,7 @@ namespace SmartBoardCyleNo
                 string json = JsonUtil.SerializeObject(new SmartBoardLesson() { SmartBoard = smartBoard, SessionCode = sessionCode }, false);
                 // Port 8091 on the teacher's tablet is shared by the join, heartbeat and leave
                 // requests.
-                byte[] responseByte = HttpConnectionUtil.RequestData(systemManager.TeacherIp.ToString(), 8091, "smartboardjoinclass", json, classroomSession.SessionToken);
+                byte[] responseByte = HttpConnectionUtil.RequestData(systemManager.TeacherIp.ToString(), CommunicationConstants.PORT_CLIENT_LISTENER, "smartboardjoinclass", json, classroomSession.SessionToken);
 
                 // Only the exact body "Success" counts as joined; any other reply leaves the
                 // session state unchanged and shows no message.
@@ -302,7 +303,7 @@ namespace SmartBoardCyleNo
                     SolveNex.Models.SmartBoard smartBoard = systemManager.smartboard;
                     smartBoard.ReqTime = DateTime.UtcNow;
                     string json = JsonUtil.SerializeObject(new SmartBoardLesson() { SmartBoard = smartBoard, SessionCode = systemManager.SessionCode }, false);
-                    byte[] responseByte = HttpConnectionUtil.RequestData(systemManager.TeacherIp.ToString(), 8091, "sendsmartboardstatus", json, systemManager.SessionToken);
+                    byte[] responseByte = HttpConnectionUtil.RequestData(systemManager.TeacherIp.ToString(), CommunicationConstants.PORT_CLIENT_LISTENER, "sendsmartboardstatus", json, systemManager.SessionToken);
                     // A reply other than "Success" and a thrown exception both count as one missed
                     // heartbeat.
                     if (Encoding.UTF8.GetString(responseByte) != "Success")
@@ -379,7 +380,7 @@ namespace SmartBoardCyleNo
             {
                 // Fire-and-forget; if TeacherIp is already null the ToString call throws and is
                 // only logged, and the local teardown below still runs.
-                HttpConnectionUtil.SendRequestAsync(SystemManager.GetInstance().TeacherIp.ToString(), 8091, "smartboardleaveclass", String.Empty, SystemManager.GetInstance().SessionToken);
+                HttpConnectionUtil.SendRequestAsync(SystemManager.GetInstance().TeacherIp.ToString(), CommunicationConstants.PORT_CLIENT_LISTENER, "smartboardleaveclass", String.Empty, SystemManager.GetInstance().SessionToken);
             }
             catch (Exception ex)
             {
@@ -490,7 +491,7 @@ namespace SmartBoardCyleNo
                         // collapsed.
                         if ((childs as UCBase).UCType == UCType.WEBVIEW)
                         {
-                            ((UCWebView)(childs as UCBase)).InjectPauseContent();
+                            ((UCWebView)childs).InjectPauseContent();
                         }
                         (childs as UCBase).Visibility = Visibility.Collapsed;
                     }
@@ -679,7 +680,7 @@ namespace SmartBoardCyleNo
             }
             // Terminate and Shutdown run in this order here and in closeButton_Click; Shutdown
             // comes last so the connections are ended while the application is still running.
-            SmartboardCyleNo.Common.Initializer.Terminate();
+            Initializer.Terminate();
             System.Windows.Application.Current.Shutdown();
         }
 
@@ -715,7 +716,7 @@ namespace SmartBoardCyleNo
                 {
                     CloseSession();
                 }
-                SmartboardCyleNo.Common.Initializer.Terminate();
+                Initializer.Terminate();
                 System.Windows.Application.Current.Shutdown();
             }
         }

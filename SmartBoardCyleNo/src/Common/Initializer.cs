@@ -3,16 +3,16 @@ using System.IO;
 using System.Net;
 using System.Threading;
 using Microsoft.Win32;
-using SmartBoardCyleNo.Common;
 using SmartBoardCyleNo.Util;
 using SmartBoardCyleNo.Util.SmartBoardSocketUtil;
 using SmartBoardCyleNo.Util.SmartBoardClientHttpListener;
+using SolveNex.Constants;
 using SolveNex.Models.Config;
 using ZALVALIN.SolveNex.Utils;
 using ZALVALIN.CyleNoUtils;
 using ZALVALIN.CyleNoUtils.Utils;
 
-namespace SmartboardCyleNo.Common
+namespace SmartBoardCyleNo.Common
 {
     public class Initializer
     {
@@ -48,7 +48,7 @@ namespace SmartboardCyleNo.Common
         {
             Logger.Log("Http listener is starting...");
             listener = new HttpListener();
-            listener.Prefixes.Add("http://+:8093/");
+            listener.Prefixes.Add(CommunicationConstants.LISTENER_SMARTBOARD_PREFIX);
             listener.Start();
 
             var thread = new System.Threading.Thread(HandleRequests);
@@ -62,7 +62,7 @@ namespace SmartboardCyleNo.Common
 
             clientListenerServer = new HttpServer(20);
             clientListenerServer.ProcessRequest += clientListener.ListenerCallback;
-            clientListenerServer.Start("http://+:8096/");
+            clientListenerServer.Start(CommunicationConstants.LISTENER_SMARTBOARD_CLIENT_PREFIX);
         }
 
         private static void StopHttpListeners()
@@ -89,15 +89,14 @@ namespace SmartboardCyleNo.Common
 
         private static void CheckQuanetoDirectory()
         {
-            var manager = SystemManager.GetInstance();
-            var appdataDirecotory = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            if (!Directory.Exists(appdataDirecotory + @"\SEBIT"))
+            var appdataDirectory = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            if (!Directory.Exists(appdataDirectory + @"\SEBIT"))
             {
-                Directory.CreateDirectory(appdataDirecotory + @"\SEBIT");
-                Logger.Log("Created directory: " + appdataDirecotory + @"\SEBIT");
+                Directory.CreateDirectory(appdataDirectory + @"\SEBIT");
+                Logger.Log("Created directory: " + appdataDirectory + @"\SEBIT");
             }
             else
-                Logger.Log(appdataDirecotory + @"\SEBIT directory exists");
+                Logger.Log(appdataDirectory + @"\SEBIT directory exists");
         }
     }
 }
