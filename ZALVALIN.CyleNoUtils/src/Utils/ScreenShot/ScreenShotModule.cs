@@ -30,9 +30,7 @@ namespace ZALVALIN.CyleNoUtils.Utils.ScreenShot
                 using (MemoryStream ms = new MemoryStream())
                 {
                     bitmap.Save(ms, ImageFormat.Png);
-                    byte[] byteImage = ms.ToArray();
-
-                    return byteImage;
+                    return ms.ToArray();
                 }
             }
         }
@@ -78,8 +76,7 @@ namespace ZALVALIN.CyleNoUtils.Utils.ScreenShot
                 byte[] imageBytes = ms.ToArray();
 
                 // Convert byte[] to Base64 String
-                string base64String = Convert.ToBase64String(imageBytes);
-                return base64String;
+                return Convert.ToBase64String(imageBytes);
             }
         }
 
@@ -95,8 +92,7 @@ namespace ZALVALIN.CyleNoUtils.Utils.ScreenShot
             ms.Write(imageBytes, 0, imageBytes.Length);
             // Image.FromStream needs the stream kept open for the image's lifetime, which is why
             // ms is not disposed here.
-            Image image = Image.FromStream(ms, true);
-            return image;
+            return Image.FromStream(ms, true);
         }
     }
 }
