@@ -139,9 +139,9 @@ namespace ZALVALIN.CyleNoUtils.Utils
                 var searcher =
                 new ManagementObjectSearcher(string.Format(query, EscapeWqlString(userFullName[0]), EscapeWqlString(userFullName[1])));
 
-                foreach (ManagementObject envVar in searcher.Get())
+                foreach (ManagementObject account in searcher.Get())
                 {
-                    return envVar["SID"] as string;
+                    return account["SID"] as string;
                 }
             }
 
@@ -157,10 +157,10 @@ namespace ZALVALIN.CyleNoUtils.Utils
         public static string GetBiosSerialNumber()
         {
 
-            ManagementObjectSearcher myScope = new ManagementObjectSearcher(" Select SerialNumber From Win32_BIOS ");
+            ManagementObjectSearcher searcher = new ManagementObjectSearcher(" Select SerialNumber From Win32_BIOS ");
             string serialNo = string.Empty;
             // If several BIOS rows are returned, the last one wins.
-            foreach (ManagementObject queryObj in myScope.Get())
+            foreach (ManagementObject queryObj in searcher.Get())
             {
                 serialNo = queryObj["SerialNumber"].ToString();
             }
@@ -172,8 +172,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
         {
             // "=@" addresses the singleton instance of Win32_OperatingSystem.
             ManagementObject MOS = new ManagementObject("Win32_OperatingSystem=@");
-            string SOSNo = (string)MOS["SerialNumber"];
-            return SOSNo;
+            return (string)MOS["SerialNumber"];
         }
 
 
@@ -190,7 +189,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
 
         public static string GetMACAddress()
         {
-            string macAdress = null;
+            string macAddress = null;
 
             // Prefers Wi-Fi, then Ethernet. GetPhysicalAddress never returns null, so the first
             // interface of a matching type with a non-empty address is taken, even if it is down.
@@ -199,38 +198,38 @@ namespace ZALVALIN.CyleNoUtils.Utils
             {
                 if (nic.NetworkInterfaceType == System.Net.NetworkInformation.NetworkInterfaceType.Wireless80211)
                 {
-                    macAdress = nic.GetPhysicalAddress().ToString();
-                    if (!string.IsNullOrEmpty(macAdress)) break;
+                    macAddress = nic.GetPhysicalAddress().ToString();
+                    if (!string.IsNullOrEmpty(macAddress)) break;
                 }
             }
 
-            if (string.IsNullOrEmpty(macAdress))
+            if (string.IsNullOrEmpty(macAddress))
             {
                 foreach (System.Net.NetworkInformation.NetworkInterface nic in
                          System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
                 {
                     if (nic.NetworkInterfaceType == System.Net.NetworkInformation.NetworkInterfaceType.Ethernet)
                     {
-                        macAdress = nic.GetPhysicalAddress().ToString();
-                        if (!string.IsNullOrEmpty(macAdress)) break;
+                        macAddress = nic.GetPhysicalAddress().ToString();
+                        if (!string.IsNullOrEmpty(macAddress)) break;
                     }
                 }
             }
 
-            if (string.IsNullOrEmpty(macAdress))
+            if (string.IsNullOrEmpty(macAddress))
             {
-                macAdress = string.Empty;
+                macAddress = string.Empty;
             }
             else
             {
                 // Turns "001122AABBCC" into "00:11:22:AA:BB:CC" by adding a colon after each pair
                 // and then trimming the trailing one.
-                macAdress = Regex.Replace(macAdress, ".{2}", "$0:");
-                macAdress = macAdress.Substring(0, macAdress.Length - 1);
+                macAddress = Regex.Replace(macAddress, ".{2}", "$0:");
+                macAddress = macAddress.Substring(0, macAddress.Length - 1);
             }
 
-            Logger.Log("Mac Address: " + macAdress);
-            return macAdress;
+            Logger.Log("Mac Address: " + macAddress);
+            return macAddress;
         }
 
         public static string GetCPUId()
