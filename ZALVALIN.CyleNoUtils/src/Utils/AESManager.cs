@@ -95,7 +95,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
 
             // Declare the string used to hold
             // the decrypted text.
-            var plaintext = (string)null;
+            string plaintext = null;
 
             try
             {
@@ -282,9 +282,9 @@ namespace ZALVALIN.CyleNoUtils.Utils
         /// The key and IV strings are turned into bytes as UTF-8, so their byte lengths must be
         /// valid AES key and block sizes, e.g. 16 ASCII characters for a 128-bit key.
         /// </summary>
-        public byte[] DecryptByteFromBytes_AES(byte[] bytes, string p, string p_2, CipherMode cipherMode, PaddingMode paddingMode)
+        public byte[] DecryptByteFromBytes_AES(byte[] bytes, string aoKey, string aoIV, CipherMode cipherMode, PaddingMode paddingMode)
         {
-            return DecryptByteFromBytes_AES(bytes, Encoding.UTF8.GetBytes(p), Encoding.UTF8.GetBytes(p_2), cipherMode, paddingMode);
+            return DecryptByteFromBytes_AES(bytes, Encoding.UTF8.GetBytes(aoKey), Encoding.UTF8.GetBytes(aoIV), cipherMode, paddingMode);
         }
 
         /// <summary>
