@@ -98,8 +98,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
             {
 
                 DBConnection.CreateTable<T>();
-                var data = DBConnection.Table<T>();
-                return data;
+                return DBConnection.Table<T>();
             }
             catch (Exception ex)
             {
@@ -140,8 +139,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
                     return new List<T>();
                 }
                 string sql = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", typeof(T).Name, id_col_name.PK.Name, string.Join(",", primaryKeys.Select(k => "?")));
-                List<T> myDataList = DBConnection.Query<T>(sql, primaryKeys.Select(k => (object)(k ?? string.Empty)).ToArray());
-                return myDataList.ToList<T>();
+                return DBConnection.Query<T>(sql, primaryKeys.Select(k => (object)(k ?? string.Empty)).ToArray());
             }
 
             catch (Exception ex)
@@ -161,8 +159,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
                     return new List<T>();
                 }
                 string sql = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", typeof(T).Name, id_col_name.PK.Name, string.Join(",", primaryKeys));
-                List<T> myDataList = DBConnection.Query<T>(sql);
-                return myDataList.ToList<T>();
+                return DBConnection.Query<T>(sql);
             }
 
             catch (Exception ex)
@@ -374,11 +371,11 @@ namespace ZALVALIN.CyleNoUtils.Utils
             {
                 foreach (KeyValuePair<string, object> entry in setFieldNameValueDictionary)
                 {
-                    string setFildName = entry.Key;
+                    string setFieldName = entry.Key;
                     object setFieldValue = entry.Value;
 
                     setSQL.Append((setSQL.Length == 0 ? " SET " : ", "));
-                    setSQL.Append(string.Format(" {0} = ?", setFildName));
+                    setSQL.Append(string.Format(" {0} = ?", setFieldName));
                     args.Add(setFieldValue);
                 }
             }
@@ -392,11 +389,11 @@ namespace ZALVALIN.CyleNoUtils.Utils
             {
                 foreach (KeyValuePair<string, object> entry in whereFieldNameValueDictionary)
                 {
-                    string whereFildName = entry.Key;
+                    string whereFieldName = entry.Key;
                     object whereFieldValue = entry.Value;
 
                     whereSQL.Append((whereSQL.Length == 0 ? " WHERE " : " AND "));
-                    whereSQL.Append(string.Format(" {0} IS ?", whereFildName));
+                    whereSQL.Append(string.Format(" {0} IS ?", whereFieldName));
                     args.Add(whereFieldValue);
       
                 }
