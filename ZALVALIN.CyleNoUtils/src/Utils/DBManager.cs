@@ -111,13 +111,13 @@ namespace ZALVALIN.CyleNoUtils.Utils
         {
             try
             {
-                var id_col_name = DBConnection.GetMapping(typeof(T));
-                if (id_col_name.PK == null)
+                var mapping = DBConnection.GetMapping(typeof(T));
+                if (mapping.PK == null)
                 {
                     return default(T);
                 }
 
-                string sql = string.Format("SELECT * FROM {0} WHERE {1} = ?", typeof(T).Name, id_col_name.PK.Name);
+                string sql = string.Format("SELECT * FROM {0} WHERE {1} = ?", typeof(T).Name, mapping.PK.Name);
                 List<T> res = DBConnection.Query<T>(sql, Convert.ToString(primaryKey));
                 return res.FirstOrDefault();
             }
@@ -133,12 +133,12 @@ namespace ZALVALIN.CyleNoUtils.Utils
         {
             try
             {
-                var id_col_name = DBConnection.GetMapping(typeof(T));
-                if (id_col_name.PK == null)
+                var mapping = DBConnection.GetMapping(typeof(T));
+                if (mapping.PK == null)
                 {
                     return new List<T>();
                 }
-                string sql = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", typeof(T).Name, id_col_name.PK.Name, string.Join(",", primaryKeys.Select(k => "?")));
+                string sql = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", typeof(T).Name, mapping.PK.Name, string.Join(",", primaryKeys.Select(k => "?")));
                 return DBConnection.Query<T>(sql, primaryKeys.Select(k => (object)(k ?? string.Empty)).ToArray());
             }
 
@@ -153,12 +153,12 @@ namespace ZALVALIN.CyleNoUtils.Utils
         {
             try
             {
-                var id_col_name = DBConnection.GetMapping(typeof(T));
-                if (id_col_name.PK == null)
+                var mapping = DBConnection.GetMapping(typeof(T));
+                if (mapping.PK == null)
                 {
                     return new List<T>();
                 }
-                string sql = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", typeof(T).Name, id_col_name.PK.Name, string.Join(",", primaryKeys));
+                string sql = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", typeof(T).Name, mapping.PK.Name, string.Join(",", primaryKeys));
                 return DBConnection.Query<T>(sql);
             }
 
@@ -278,12 +278,12 @@ namespace ZALVALIN.CyleNoUtils.Utils
         {
             try
             {
-                var id_col_name = DBConnection.GetMapping(typeof(T));
-                if (id_col_name.PK == null)
+                var mapping = DBConnection.GetMapping(typeof(T));
+                if (mapping.PK == null)
                 {
                     return -1;
                 }
-                string sql = string.Format("DELETE FROM {0} WHERE {1} IN ({2})", typeof(T).Name, id_col_name.PK.Name, string.Join(",", primaryKeys.Select(k => "?")));
+                string sql = string.Format("DELETE FROM {0} WHERE {1} IN ({2})", typeof(T).Name, mapping.PK.Name, string.Join(",", primaryKeys.Select(k => "?")));
                 return DBConnection.Execute(sql, primaryKeys.Select(k => (object)(k ?? string.Empty)).ToArray());
             }
             catch (Exception ex)
@@ -297,12 +297,12 @@ namespace ZALVALIN.CyleNoUtils.Utils
         {
             try
             {
-                var id_col_name = DBConnection.GetMapping(typeof(T));
-                if (id_col_name.PK == null)
+                var mapping = DBConnection.GetMapping(typeof(T));
+                if (mapping.PK == null)
                 {
                     return -1;
                 }
-                string sql = string.Format("DELETE FROM {0} WHERE {1} IN ({2})", typeof(T).Name, id_col_name.PK.Name, string.Join(",", primaryKeys));
+                string sql = string.Format("DELETE FROM {0} WHERE {1} IN ({2})", typeof(T).Name, mapping.PK.Name, string.Join(",", primaryKeys));
                 return DBConnection.Execute(sql);
             }
             catch (Exception ex)
