@@ -26,7 +26,7 @@ namespace Tests.Utils
             Assert.Equal("2024-03-05 14:07:09", info.ReqTime);
             Assert.Null(EventDataHelper.convert_user_info(new UserLesson()).PrincipalName);
 
-            var redirect = EventDataHelper.convert_redirec_url(new List<User> { null, Ada() }, "http://127.0.0.1/x");
+            var redirect = EventDataHelper.convert_redirect_url(new List<User> { null, Ada() }, "http://127.0.0.1/x");
             Assert.Equal("ada@school", Assert.Single(redirect.userList).PrincipalName);
         }
 

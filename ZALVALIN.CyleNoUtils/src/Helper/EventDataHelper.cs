@@ -156,7 +156,7 @@ namespace ZALVALIN.CyleNoUtils.Helper
         /// <summary>
         /// Null users are skipped, so userList can be shorter than the input. A null list throws.
         /// </summary>
-        public static redirect_url convert_redirec_url(List<User> prm, string redirectUrl)
+        public static redirect_url convert_redirect_url(List<User> prm, string redirectUrl)
         {
             redirect_url red_url = new redirect_url();
             red_url.redirectUrl = redirectUrl;
@@ -237,7 +237,7 @@ namespace ZALVALIN.CyleNoUtils.Helper
         }
 
         /// <summary>
-        /// Unlike convert_redirec_url, a null user in the list throws here instead of being
+        /// Unlike convert_redirect_url, a null user in the list throws here instead of being
         /// skipped.
         /// </summary>
         public static event_user_info_list convert_user_list(List<User> prm)
