@@ -120,7 +120,7 @@ namespace ZALVALIN.CyleNoUtils.Helper
                 pollData.pollData.IsChoiceEnabled_E = prm.IsChoiceEnabled_E;
                 pollData.pollData.correctAnswer = prm.correctAnswer;
                 pollData.pollData.duration = prm.duration;
-                pollData.pollData.endTime = prm.endTime.ToString("yyyy-MM-dd HH:mm:ss"); ;
+                pollData.pollData.endTime = prm.endTime.ToString("yyyy-MM-dd HH:mm:ss");
                 pollData.pollData.id = prm.id;
                 pollData.pollData.imageAddress = prm.imageAddress;
                 pollData.pollData.isChoiceCorrect_False = prm.isChoiceCorrect_False;
@@ -128,7 +128,7 @@ namespace ZALVALIN.CyleNoUtils.Helper
                 pollData.pollData.isMultipleChoice = prm.isMultipleChoice;
                 pollData.pollData.isTrueOrFalse = prm.isTrueOrFalse;
                 pollData.pollData.message = prm.message;
-                pollData.pollData.startTime = prm.startTime.ToString("yyyy-MM-dd HH:mm:ss"); ;
+                pollData.pollData.startTime = prm.startTime.ToString("yyyy-MM-dd HH:mm:ss");
             }
             return pollData;
         }
