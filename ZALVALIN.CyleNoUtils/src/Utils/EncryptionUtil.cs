@@ -16,7 +16,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
         /// <returns>encrypted string</returns>
         public static string Encrypt(byte[] toEncryptedBuffer, byte[] keyBuffer, byte[] ivBuffer)
         {
-            AesCryptoServiceProvider reDecryptorProvider = new System.Security.Cryptography.AesCryptoServiceProvider
+            AesCryptoServiceProvider encryptorProvider = new System.Security.Cryptography.AesCryptoServiceProvider
             {
                 IV = ivBuffer,
                 Key = keyBuffer,
@@ -24,10 +24,10 @@ namespace ZALVALIN.CyleNoUtils.Utils
                 Padding = PaddingMode.PKCS7
             };
 
-            ICryptoTransform ICTransform = reDecryptorProvider.CreateEncryptor(reDecryptorProvider.Key, reDecryptorProvider.IV);
-            byte[] toReEncryptBuffer = ICTransform.TransformFinalBlock(toEncryptedBuffer, 0, toEncryptedBuffer.Length);
-            reDecryptorProvider.Clear();
-            return Convert.ToBase64String(toReEncryptBuffer, 0, toReEncryptBuffer.Length);
+            ICryptoTransform ICTransform = encryptorProvider.CreateEncryptor(encryptorProvider.Key, encryptorProvider.IV);
+            byte[] encryptedBuffer = ICTransform.TransformFinalBlock(toEncryptedBuffer, 0, toEncryptedBuffer.Length);
+            encryptorProvider.Clear();
+            return Convert.ToBase64String(encryptedBuffer, 0, encryptedBuffer.Length);
         }
 
         /// <summary>
