@@ -92,9 +92,7 @@ namespace ZALVALIN.CyleNoUtils
                 if (MemcachedDisable)
                     return null;
 
-                Hashtable ht = memcached.GetMemcachedClient().GetMultiple(keys.ToArray());
-
-                return ht;
+                return memcached.GetMemcachedClient().GetMultiple(keys.ToArray());
             }
             catch (Exception ex)
             {
@@ -116,8 +114,7 @@ namespace ZALVALIN.CyleNoUtils
                 // cannot tell these apart.
                 if (memcached.GetMemcachedClient().KeyExists(key))
                 {
-                    object obj = memcached.GetMemcachedClient().Get(key);
-                    return obj;
+                    return memcached.GetMemcachedClient().Get(key);
                 }
                 else
                     return null;
@@ -186,9 +183,9 @@ namespace ZALVALIN.CyleNoUtils
                 // exception ends the loop at once.
                 for (int i=1;i<=5;i++)
                 {
-                    bool sucess= memcached.GetMemcachedClient().Set(key, o, expiry);
+                    bool success= memcached.GetMemcachedClient().Set(key, o, expiry);
 
-                    if (sucess)
+                    if (success)
                         break;
                     else
                     {
@@ -216,9 +213,9 @@ namespace ZALVALIN.CyleNoUtils
 
                 for (int i = 1; i <= 5; i++)
                 {
-                    bool sucess =memcached.GetMemcachedClient().Set(key, o);
+                    bool success =memcached.GetMemcachedClient().Set(key, o);
 
-                    if (sucess)
+                    if (success)
                         break;
                     else
                     {
