@@ -74,9 +74,9 @@ namespace ZALVALIN.CyleNoUtils.Utils
         /// <returns>returns default apps dictionary according to os version and locale language</returns>
         public static Dictionary<string, object> GetDefaultAuthorizedAppsDictionary()
         {
-            // Any version other than WINDOWS_8 reads the 8.1 file; the Windows 10 path is not
+            // Any version other than WIN8 reads the 8.1 file; the Windows 10 path is not
             // chosen here.
-            var defaultAppsPath = SystemChecker.GetOSVersion() == OSVersion.WINDOWS_8 ? WIN8_DEFAULT_APPS_PATH : WIN8_1_DEFAULT_APPS_PATH;
+            var defaultAppsPath = SystemChecker.GetOSVersion() == OSVersion.WIN8 ? WIN8_DEFAULT_APPS_PATH : WIN8_1_DEFAULT_APPS_PATH;
             var jsonString = File.ReadAllText(defaultAppsPath);
 
             var defaultAppsDict = new Dictionary<string, Dictionary<string, object>>();
@@ -317,7 +317,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
         /// </summary>
         private static string GetAppLogoPath(string dir, string logoFileName, string localization)
         {
-            var foundPath = (string)null;
+            string foundPath = null;
 
             var defaultScale = "scale-100";
             localization = localization ?? string.Empty;
@@ -390,11 +390,11 @@ namespace ZALVALIN.CyleNoUtils.Utils
             // empty is returned.
             if (packageId == "Microsoft.PhotoManager.imagetype")
             {
-                if (SystemChecker.GetOSVersion() == OSVersion.WINDOWS_8)
+                if (SystemChecker.GetOSVersion() == OSVersion.WIN8)
                 {
                     return "microsoft.windowsphotos";
                 }
-                else if (SystemChecker.GetOSVersion() == OSVersion.WINDOWS_8_1)
+                else if (SystemChecker.GetOSVersion() == OSVersion.WIN8_1)
                 {
                     packageName = "FileManager";
                 }
