@@ -278,11 +278,11 @@ namespace ZALVALIN.CyleNoUtils.Utils
                 var pcLang2 = pcLang.TwoLetterISOLanguageName;
                 var pcLang3 = pcLang.ThreeLetterISOLanguageName;
                 var pcLang3Win = pcLang.ThreeLetterWindowsLanguageName;
-                var hasPcLang = pcLang.Name;
+                var pcLangName = pcLang.Name;
 
-                if (languages.Contains(hasPcLang, StringComparer.InvariantCultureIgnoreCase))
+                if (languages.Contains(pcLangName, StringComparer.InvariantCultureIgnoreCase))
                 {
-                    return hasPcLang;
+                    return pcLangName;
                 }
                 else if (languages.Contains(pcLang2, StringComparer.InvariantCultureIgnoreCase))
                 {
