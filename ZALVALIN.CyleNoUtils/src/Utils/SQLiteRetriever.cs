@@ -23,10 +23,10 @@ namespace ZALVALIN.CyleNoUtils.Utils
         /// When the flag is true, a missing database file and its missing parent folder are
         /// created; an existing file is left untouched.
         /// </summary>
-        public SQLiteRetriever(String _dbFilePath, Boolean _create_db_false = true)
+        public SQLiteRetriever(String _dbFilePath, Boolean _create_db = true)
         {
             dbFilePath = _dbFilePath;
-            if (_create_db_false)
+            if (_create_db)
             {
                 if (!File.Exists(dbFilePath))
                 {
@@ -521,7 +521,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
                 if (property.MemberType.ToString() == "Property")
                 {
                     String columnName = property.Name;
-                    String propertyType = property.ToString().Split(' ')[0].ToString();
+                    String propertyType = property.ToString().Split(' ')[0];
                     if (propertyType == "System.String")
                     {
                         propertyType = "varchar";
