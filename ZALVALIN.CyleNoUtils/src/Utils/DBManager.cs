@@ -98,8 +98,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
             {
 
                 DBConnection.CreateTable<T>();
-                var data = DBConnection.Table<T>();
-                return data;
+                return DBConnection.Table<T>();
             }
             catch (Exception ex)
             {
@@ -112,13 +111,13 @@ namespace ZALVALIN.CyleNoUtils.Utils
         {
             try
             {
-                var id_col_name = DBConnection.GetMapping(typeof(T));
-                if (id_col_name.PK == null)
+                var mapping = DBConnection.GetMapping(typeof(T));
+                if (mapping.PK == null)
                 {
                     return default(T);
                 }
 
-                string sql = string.Format("SELECT * FROM {0} WHERE {1} = ?", typeof(T).Name, id_col_name.PK.Name);
+                string sql = string.Format("SELECT * FROM {0} WHERE {1} = ?", typeof(T).Name, mapping.PK.Name);
                 List<T> res = DBConnection.Query<T>(sql, Convert.ToString(primaryKey));
                 return res.FirstOrDefault();
             }
@@ -134,14 +133,13 @@ namespace ZALVALIN.CyleNoUtils.Utils
         {
             try
             {
-                var id_col_name = DBConnection.GetMapping(typeof(T));
-                if (id_col_name.PK == null)
+                var mapping = DBConnection.GetMapping(typeof(T));
+                if (mapping.PK == null)
                 {
                     return new List<T>();
                 }
-                string sql = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", typeof(T).Name, id_col_name.PK.Name, string.Join(",", primaryKeys.Select(k => "?")));
-                List<T> myDataList = DBConnection.Query<T>(sql, primaryKeys.Select(k => (object)(k ?? string.Empty)).ToArray());
-                return myDataList.ToList<T>();
+                string sql = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", typeof(T).Name, mapping.PK.Name, string.Join(",", primaryKeys.Select(k => "?")));
+                return DBConnection.Query<T>(sql, primaryKeys.Select(k => (object)(k ?? string.Empty)).ToArray());
             }
 
             catch (Exception ex)
@@ -155,14 +153,13 @@ namespace ZALVALIN.CyleNoUtils.Utils
         {
             try
             {
-                var id_col_name = DBConnection.GetMapping(typeof(T));
-                if (id_col_name.PK == null)
+                var mapping = DBConnection.GetMapping(typeof(T));
+                if (mapping.PK == null)
                 {
                     return new List<T>();
                 }
-                string sql = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", typeof(T).Name, id_col_name.PK.Name, string.Join(",", primaryKeys));
-                List<T> myDataList = DBConnection.Query<T>(sql);
-                return myDataList.ToList<T>();
+                string sql = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", typeof(T).Name, mapping.PK.Name, string.Join(",", primaryKeys));
+                return DBConnection.Query<T>(sql);
             }
 
             catch (Exception ex)
@@ -281,12 +278,12 @@ namespace ZALVALIN.CyleNoUtils.Utils
         {
             try
             {
-                var id_col_name = DBConnection.GetMapping(typeof(T));
-                if (id_col_name.PK == null)
+                var mapping = DBConnection.GetMapping(typeof(T));
+                if (mapping.PK == null)
                 {
                     return -1;
                 }
-                string sql = string.Format("DELETE FROM {0} WHERE {1} IN ({2})", typeof(T).Name, id_col_name.PK.Name, string.Join(",", primaryKeys.Select(k => "?")));
+                string sql = string.Format("DELETE FROM {0} WHERE {1} IN ({2})", typeof(T).Name, mapping.PK.Name, string.Join(",", primaryKeys.Select(k => "?")));
                 return DBConnection.Execute(sql, primaryKeys.Select(k => (object)(k ?? string.Empty)).ToArray());
             }
             catch (Exception ex)
@@ -300,12 +297,12 @@ namespace ZALVALIN.CyleNoUtils.Utils
         {
             try
             {
-                var id_col_name = DBConnection.GetMapping(typeof(T));
-                if (id_col_name.PK == null)
+                var mapping = DBConnection.GetMapping(typeof(T));
+                if (mapping.PK == null)
                 {
                     return -1;
                 }
-                string sql = string.Format("DELETE FROM {0} WHERE {1} IN ({2})", typeof(T).Name, id_col_name.PK.Name, string.Join(",", primaryKeys));
+                string sql = string.Format("DELETE FROM {0} WHERE {1} IN ({2})", typeof(T).Name, mapping.PK.Name, string.Join(",", primaryKeys));
                 return DBConnection.Execute(sql);
             }
             catch (Exception ex)
@@ -374,11 +371,11 @@ namespace ZALVALIN.CyleNoUtils.Utils
             {
                 foreach (KeyValuePair<string, object> entry in setFieldNameValueDictionary)
                 {
-                    string setFildName = entry.Key;
+                    string setFieldName = entry.Key;
                     object setFieldValue = entry.Value;
 
                     setSQL.Append((setSQL.Length == 0 ? " SET " : ", "));
-                    setSQL.Append(string.Format(" {0} = ?", setFildName));
+                    setSQL.Append(string.Format(" {0} = ?", setFieldName));
                     args.Add(setFieldValue);
                 }
             }
@@ -392,11 +389,11 @@ namespace ZALVALIN.CyleNoUtils.Utils
             {
                 foreach (KeyValuePair<string, object> entry in whereFieldNameValueDictionary)
                 {
-                    string whereFildName = entry.Key;
+                    string whereFieldName = entry.Key;
                     object whereFieldValue = entry.Value;
 
                     whereSQL.Append((whereSQL.Length == 0 ? " WHERE " : " AND "));
-                    whereSQL.Append(string.Format(" {0} IS ?", whereFildName));
+                    whereSQL.Append(string.Format(" {0} IS ?", whereFieldName));
                     args.Add(whereFieldValue);
       
                 }
