@@ -71,7 +71,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
         }
 
 
-        private static string GetDaClassName(IntPtr hWnd)
+        private static string GetWindowClassName(IntPtr hWnd)
         {
             //get the class name
             const int strSize = 100;
@@ -95,7 +95,7 @@ namespace ZALVALIN.CyleNoUtils.Utils
             // is not collected while native code uses it.
             EnumThreadDelegate delEnum = delegate (IntPtr hWnd, IntPtr param)
             {
-                string className = GetDaClassName(hWnd);
+                string className = GetWindowClassName(hWnd);
                 handles.Add(hWnd);
                 return true;
             };
