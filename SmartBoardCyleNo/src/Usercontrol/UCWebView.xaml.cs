@@ -24,10 +24,10 @@ namespace SmartBoardCyleNo.Usercontrol
             InitializeComponent();
         }
 
-        public UCWebView(object eventwidgetId) : base(UCType.WEBVIEW)
+        public UCWebView(object contentUrl) : base(UCType.WEBVIEW)
         {
             InitializeComponent();
-            this.setValue(eventwidgetId);
+            this.setValue(contentUrl);
         }
 
         public override void setValue(object value)
