@@ -292,9 +292,9 @@ namespace CyleNoUtils.Utils
         /// The key and IV strings are turned into bytes as UTF-8. Their byte lengths must be valid
         /// AES sizes: 16, 24 or 32 bytes for the key and 16 for the IV.
         /// </summary>
-        public byte[] DecryptByteFromBytes_AES(byte[] bytes, string key, string iv, CipherMode cipherMode, PaddingMode paddingMode)
+        public byte[] DecryptByteFromBytes_AES(byte[] bytes, string aoKey, string aoIV, CipherMode cipherMode, PaddingMode paddingMode)
         {
-            return DecryptByteFromBytes_AES(bytes, Encoding.UTF8.GetBytes(key), Encoding.UTF8.GetBytes(iv), cipherMode, paddingMode);
+            return DecryptByteFromBytes_AES(bytes, Encoding.UTF8.GetBytes(aoKey), Encoding.UTF8.GetBytes(aoIV), cipherMode, paddingMode);
         }
 
         /// <summary>
